@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class LevelButton : AbstractButton
+{
+	public LevelHelper thisLevelHelper;
+}

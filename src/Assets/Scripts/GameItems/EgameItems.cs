@@ -1,0 +1,14 @@
+public enum EGamePlayWinState
+{
+    continuePlay,
+    won,
+    lost
+}
+
+public enum EItemType
+{
+    none = 0,
+    water,
+    vipCard,
+    ball
+}

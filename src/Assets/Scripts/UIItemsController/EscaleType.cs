@@ -1,0 +1,10 @@
+public enum EscaleType
+{
+    none,
+    scaleXUp,
+    scaleYUp,
+    scaleXYUp,
+    scaleXDown,
+    scaleYDown,
+    scaleXYDown
+}

@@ -1,0 +1,6 @@
+public enum EShopItemType
+{
+    none = 0,
+    shopItemVipCard = 1,
+    shopItemWater = 2
+}

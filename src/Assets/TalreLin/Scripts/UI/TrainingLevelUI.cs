@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TrainingLevelUI : MonoBehaviour {
+
+    void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,5 @@
+public interface ITapjoyEvent
+{
+    void SendEventSucceeded(TapjoyEvent tapjoyEvent, bool contentIsAvailable);
+    void SendEventFailed(TapjoyEvent tapjoyEvent, string error);
+}

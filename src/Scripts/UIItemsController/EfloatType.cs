@@ -1,0 +1,6 @@
+public enum EfloatType
+{
+    none = 0,
+    floatLeft = 1,
+    floatRight = 2
+}

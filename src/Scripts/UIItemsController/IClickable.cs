@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IClickable
+{
+    void OnClick();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ISwipeable
+{
+    void OnSwipe(Vector3 deltaPosition);
+}

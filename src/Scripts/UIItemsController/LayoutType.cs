@@ -1,0 +1,7 @@
+public enum LayoutType
+{
+
+    horizontal,
+    vertical
+
+}

@@ -1,0 +1,7 @@
+public enum MovementType
+{
+	none,
+	vertical,
+	horisontal,
+	circle,
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public enum SnapEdge
+{
+    Left = 0,
+    Right = 1
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum EballMenuState
+{
+    notBuilded,
+    closed,
+    opened,
+    closing,
+    opening
+}

@@ -1,0 +1,5 @@
+public enum EgameType
+{
+    shooting = 0,
+    keeping = 1
+}

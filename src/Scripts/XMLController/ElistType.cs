@@ -1,0 +1,5 @@
+public enum ElistType
+{
+    vertical = 0,
+    horizontal = 1
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class TextureHelper : MonoBehaviour
+{
+    static TextureHelper _instance;
+
+    public Texture[] ballTextures;
+    public Texture[] ballIcons;
+
+    void Start()
+    {
+        _instance = this;
+
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public static Texture GetBallTexture(BallType ball)
+    {
+        if((int)ball == 0)
+        {
+            return _instance.ballTextures[0];
+        }
+
+        return _instance.ballTextures[(int)ball - 2];
+    }
+
+    public static Texture GetBallIcon(BallType bT)
+    {
+        if ((int)bT == 0)
+        {
+            return _instance.ballIcons[0];
+        }
+
+        return _instance.ballIcons[(int)bT - 2];
+    }
+}
