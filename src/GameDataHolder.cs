@@ -124,6 +124,7 @@ public class GameDataHolder : MonoBehaviour {
 		{
 			if(tournamentLevels[action.GetLevelID()].GetTournamentInfo() == null)
 			{
+				tournamentLevels[action.GetLevelID()].SetTournamentInfo(new TournamentInfo());
 				startNewTournament = true;
 			}
 			else if(tournamentLevels[action.GetLevelID()].GetTournamentInfo().tournamentInProgress)
@@ -156,6 +157,11 @@ public class GameDataHolder : MonoBehaviour {
 	{
 		int[] indexes = new int[] {-1, -1, -1, -1};
 		Player[] selectedPlayers = new Player[4];
+		
+		for(int n = players.Count; n < Nationalities.instance.nationalities.Length; n++)
+		{
+			players[n] = new Player() { nationalityID = n };
+		}
 		
 		for(int i=100, j=0; j < 4 && i > 0; i--)
 		{

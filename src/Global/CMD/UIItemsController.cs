@@ -1148,7 +1148,7 @@ public class UIItemsController:MonoBehaviour
 			Collider coll = (Collider)newItem.GetTransform().GetComponent(typeof(Collider));
 			coll.enabled = true;
 		}
-		else if(newItem.GetNewAction() != EActionTypes.none)
+		else if(newItem.GetNewAction() != EActionType.none)
 		{
 			UIButton butt = newItem.GetTransform().gameObject.AddComponent<UIButton>();
 			butt.SetID(newItem.GetID());

@@ -176,13 +176,13 @@ public class ChallengeListUI : UIControl
                                                                                            string.Empty, 0, false, "UISystem/icons/icon_cup_black", null,
                                                                                            ETextureStyle.none, ELayuotChildren.none, null, null, null, null, false, ElistType.vertical, false));
                 categoryItems[ii].GetSubItems()[j].SetTrophies(UIItemsController.Instance.GetUIItem(levelTrophyUp), 0);
-                int levelTrophyMiddle = UIItemsController.Instance.CreateUIItem(new UIItem(currentUIID + 3, string.Empty, currentUIID + 1, true, -1,
+                int levelTrophyMiddle = UIItemsController.Instance.CreateUIItem(new UIItem(currentUIID + 17, string.Empty, currentUIID + 1, true, -1,
                                                                                            EsnapType.middleCenter, EsnapType.middleCenter,
                                                                                            new Vector3(0, 0, 1), 0, trophyIconSize,
                                                                                            string.Empty, 0, false, "UISystem/icons/icon_cup_black", null,
                                                                                            ETextureStyle.none, ELayuotChildren.none, null, null, null, null, false, ElistType.vertical, false));
                 categoryItems[ii].GetSubItems()[j].SetTrophies(UIItemsController.Instance.GetUIItem(levelTrophyMiddle), 1);
-                int levelTrophyDown = UIItemsController.Instance.CreateUIItem(new UIItem(currentUIID + 3, string.Empty, currentUIID + 1, true, -1,
+                int levelTrophyDown = UIItemsController.Instance.CreateUIItem(new UIItem(currentUIID + 21, string.Empty, currentUIID + 1, true, -1,
                                                                                            EsnapType.middleCenter, EsnapType.middleCenter,
                                                                                            new Vector3(0 , -distanceBetweenThrophy, 1), 0, trophyIconSize,
                                                                                            string.Empty, 0, false, "UISystem/icons/icon_cup_black", null,
@@ -320,7 +320,7 @@ public class ChallengeListUI : UIControl
                                                                    null, null, null, false, ElistType.vertical, false));
 
 
-                currentUIID += 21;
+                currentUIID += 22;
                 listofLevelsCategories[progresID] = ii;
                 progresID++;
             }
@@ -551,7 +551,7 @@ public class ChallengeListUI : UIControl
     {
         bool locked = false;
         int myscore = loader.playerDataHolder.globalScore;
-        if (l.requiredPoints > myscore)
+        if (l.requiredPoints > myscore && l.isLockedByPoints)
         {
             LockLevelButton(l,levelPointer, false,true,false);
 

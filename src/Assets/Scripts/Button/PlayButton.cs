@@ -14,6 +14,8 @@ public class PlayButton : LevelButton
 		yield return new WaitForSeconds (0.1f);
 		if (!thisLevelHelper.reqInfoDisplayed) {
 			GameDataHolder.instance.currentLevelHelper = thisLevelHelper;
+			GameDataHolder.instance.currentLevelTypePlaying = thisLevelHelper.l.levelType;
+			GameDataHolder.instance.currentLevelID = thisLevelHelper.l.ID;
 			GameDataHolder.instance.levelListPosition = thisLevelHelper.swipeScript.activeItemIndex;
 			
 			MainMenuController.inputEnabled = false;

@@ -2,7 +2,8 @@ public enum EGamePlayWinState
 {
     continuePlay,
     won,
-    lost
+    lost,
+    didntWin
 }
 
 public enum EItemType

@@ -125,6 +125,8 @@ public class MainLoader : MonoBehaviour
 		GameServices.AuthenticatePlayer();
 		uiUpdater.FirstRunUpdate();
 
+		yield return StartCoroutine(InitUIControls());
+
 		yield return Application.LoadLevelAdditiveAsync(6);
 
 		Loader.instance.UpdateLoadingText();
@@ -231,6 +233,20 @@ public class MainLoader : MonoBehaviour
 		uiUpdater.Init(this);
 
 		Debug.Log("[Loading sequencer] : 7. Updaters Created and Initialized.");
+
+		yield return null;
+	}
+
+	IEnumerator InitUIControls()
+	{
+		foreach (UIControl uiControl in GetComponents<UIControl>())
+		{
+			uiControl.Init(this);
+		}
+		uiUpdater.UpdateLevelsCost(ELevelType.challengeLevel);
+		uiUpdater.StartCheckingLocks();
+
+		Debug.Log("[Loading sequencer] : 8. UI Controls Initialized.");
 
 		yield return null;
 	}

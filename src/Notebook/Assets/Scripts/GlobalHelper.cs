@@ -365,7 +365,7 @@ public static class GlobalHelper {
     }
 
    
-    static public Vector3 GetMiddleVector(Vector3 first, Vector3 second, bool visualize, float scl = 1) {
+    static public Vector3 GetMiddleVector(Vector3 first, Vector3 second, bool visualize = false, float scl = 1) {
         Vector3 inBetween = first + 0.5f * (second - first);
         return inBetween;
     }

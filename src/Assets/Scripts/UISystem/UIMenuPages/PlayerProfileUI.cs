@@ -582,7 +582,7 @@ public class PlayerProfileUI : UIControl
                 false, // USE ALWAYLASTSIBLING
                 "UISystem/art/male", // TEXTURE PATH
                 null,  // TEXTURE
-                ETextureStyle.retainAspectRatioCropToCenter, // TEXTURE STYLE
+                ETextureStyle.v2_retainAspectRatioCropToCenter, // TEXTURE STYLE
                 ELayuotChildren.none, // LAYOUT CHILDREN
                 null, // BORDER
                 null, // TEXT
@@ -612,7 +612,7 @@ public class PlayerProfileUI : UIControl
                 false, // USE ALWAYLASTSIBLING
                 "UISystem/art/female", // TEXTURE PATH
                 null,  // TEXTURE
-                ETextureStyle.retainAspectRatioCropToCenter, // TEXTURE STYLE
+                ETextureStyle.v2_retainAspectRatioCropToCenter, // TEXTURE STYLE
                 ELayuotChildren.none, // LAYOUT CHILDREN
                 null, // BORDER
                 null, // TEXT

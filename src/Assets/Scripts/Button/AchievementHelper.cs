@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AchievementHelper : MonoBehaviour
+{
+	public AchievementInfo achievement;
+}

@@ -1,7 +1,0 @@
-public enum MovementType
-{
-	none,
-	vertical,
-	horisontal,
-	circle,
-}

@@ -1,6 +1,0 @@
-[System.Serializable]
-public enum SnapEdge
-{
-    Left = 0,
-    Right = 1
-}
