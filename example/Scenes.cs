@@ -17,7 +17,9 @@ public static class Scenes
 	{
 		EngineHost.BuildLevel = Build;
 		Prefab("prefabs/loaderCamera", Cam("loaderCamera", null, 0, 0, 0, 1).gameObject);
-		Prefab("prefabs/panelsCamera", Cam("panelsCamera", null, 0, 0, 0, 640).gameObject);
+		Camera panels = Cam("panelsCamera", null, 0, 0, 0, 640);
+		panels.nearClipPlane = -500;	// sees the panels in front of and behind it, as the game's own list cameras do
+		Prefab("prefabs/panelsCamera", panels.gameObject);
 		Prefab("prefabs/basePlane", PivotQuad("basePlane"));
 		Prefab("prefabs/basePlane3", PivotQuad("basePlane3"));
 		Prefab("prefabs/Other/FingerTrail", With<FingerTrail>(Obj("FingerTrail", null)).gameObject);
