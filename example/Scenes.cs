@@ -169,7 +169,7 @@ public static class Scenes
 		sc.shopMainPage = shop;
 		sc.toVipPage = toVip;
 		for (int i = 0; i < shopPages.Length; i++)
-			Button<BasicButton>(shopNames[i] + "Tab", shop, -225 + 150 * i, 450, shopPages[i], 1);
+			Button<BasicButton>(shopNames[i] + "Tab", shop, -225 + 150 * i, 450, shopPages[i], 1, i == 2);	// the page ShopUIController.Init opens
 
 		// profile
 		CharCameraController preview = profile.AddComponent<CharCameraController>();
@@ -240,8 +240,11 @@ public static class Scenes
 	{
 		PaneSwipeNew pager = page.AddComponent<PaneSwipeNew>();
 		page.AddComponent<BoxCollider>().size = new Vector3(720, 1000, 0.01f);	// where a swipe moves it
-		With<PaneNext>(Quad("PaneNext", page, 300, -420, 80, 80)).controlledScript = pager;
-		With<PanePrev>(Quad("PanePrev", page, -300, -420, 80, 80)).controlledScript = pager;
+		PaneNext next = With<PaneNext>(Quad("PaneNext", page, 300, -420, 80, 80));
+		PanePrev prev = With<PanePrev>(Quad("PanePrev", page, -300, -420, 80, 80));
+		next.controlledScript = prev.controlledScript = pager;
+		next.activeTex = prev.activeTex = new Texture2D(4, 4) { name = "arrowActive" };	// lit when there is more that way
+		next.inactiveTex = prev.inactiveTex = new Texture2D(4, 4) { name = "arrowInactive" };
 		return pager;
 	}
 
@@ -326,6 +329,7 @@ public static class Scenes
 		bm.ballSelection = Obj("BallSelection", ballMenu);
 		bm.ballMenuIcon = Quad("BallMenuIcon", ballMenu, 0, 0, 100, 100);
 		bm.ballIconPrefab = ballIcon;
+		lc.ballMenuIcon = bm.ballMenuIcon;
 
 		// the results, in front of the camera, shown when the level ends
 		GameObject results = Obj("Results", null, 0, 1, -8);
@@ -353,6 +357,7 @@ public static class Scenes
 		claim.AddComponent<ClaimContinueButton>();
 		wl.claimContinueText = Text("ClaimText", results, 0, -0.4f, "", -0.01f);
 		results.SetActive(false);
+		lc.results = results;
 	}
 
 	static GameObject Target(string name, GameObject goal, Type type, int points, float x, float y, float z, float w, float h, float d)

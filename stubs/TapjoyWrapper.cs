@@ -26,5 +26,6 @@ public class TapjoyWrapper
 
 	public void ShowOffers()
 	{
+		UnityEngine.Debug.LogWarning("[Tapjoy] offer wall unavailable: no connection");
 	}
 }

@@ -16,4 +16,25 @@ public class StartTests : GameTest
 		Assert.Contains(log, l => l.Contains("Loading from XML"));
 		Assert.Empty(Errors);
 	}
+
+	[Fact]
+	public void ASecondStartRestoresWhatTheFirstSaved()
+	{
+		Start();
+		PlayerDataHolder.instance.ChangeGlobalScores(2, 5, 3);	// set-up: counters changed and saved
+		Run("tap panel 24");
+		Run("tap panel 721");	// the player: female
+		Assert.Equal(1, PlayerDataHolder.instance.player.sex);
+
+		int firstStart = log.Count;
+		Start();	// the same prefs
+		var second = log.Skip(firstStart).ToList();
+		Assert.Contains(second, l => l.Contains("Loading data from saved data"));
+		Assert.DoesNotContain(second, l => l.Contains("Loading from XML"));
+		Assert.Equal("15", Text("Header/WaterCount"));
+		Assert.Equal("3", Text("Header/VipCount"));
+		Assert.Equal("2", Text("Header/CupCount"));
+		Assert.Equal(1, PlayerDataHolder.instance.player.sex);
+		Assert.Empty(Errors);
+	}
 }

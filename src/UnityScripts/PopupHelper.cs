@@ -219,6 +219,7 @@ public class PopupHelper : MonoBehaviour
     {
         if (!activePopup)
         {
+            vipWaterConfirm = false;
             MainMenuController.inputEnabled = false;
 
             var baseClone = Instantiate(_instance.popupBase) as GameObject;

@@ -69,6 +69,12 @@ namespace UnityEngine
 				case ".wav":
 					asset = new AudioClip(name, WavLength(File.ReadAllBytes(file)));
 					break;
+				case ".ttf":   // a font and its material: placeholders, nothing is drawn
+					asset = new Font();
+					break;
+				case ".mat":
+					asset = new Material(Shader.Find("GUI/Text Shader"));
+					break;
 				default:
 					return null;
 			}

@@ -440,7 +440,7 @@ public class Level : GameItem
             
             result = true;
         }
-        else if(triesLeft <= 0 && isLockedByTime )
+        else if(isLockedByTime )
         {
             span   = coolDownTimePoint.Subtract(DateTime.Now);    // compare if should be locked
 

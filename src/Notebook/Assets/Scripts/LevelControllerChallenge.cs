@@ -8,6 +8,8 @@ public class LevelControllerChallenge : LevelController {
 	//scene objects, set in the scene
 	public SwipeCatcher swipeCatcher;
 	public ChallengeUI challengeUI;
+	public GameObject ballMenuIcon;
+	public GameObject results;
 
 	//first id of the level's UI items
 	const int uiID = 90000;
@@ -86,6 +88,15 @@ public class LevelControllerChallenge : LevelController {
 
 	public override void ShowBallMenu(Vector3 touchPoint) {
 		BallMenu.Open();
+	}
+
+	//a tap on the ball menu's icon opens the menu
+	void Update() {
+		RaycastHit hit;
+		if (SwipeCatcher.inputEnabled && Input.GetMouseButtonDown(0)
+		    && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.gameObject == ballMenuIcon) {
+			ShowBallMenu(Input.mousePosition);
+		}
 	}
 
 	public void BoxCounterIncrease(int instanceID) {
@@ -182,6 +193,7 @@ public class LevelControllerChallenge : LevelController {
 			GameDataHolder.sessionPerfectScores++;
 		}
 		mainLoader.gameDataHolder.StartCoroutine(mainLoader.gameDataHolder.SaveData());
+		results.SetActive(true);
 
 		challengeUI.ShowRewards(oldCups, res.won ? EGamePlayWinState.won : EGamePlayWinState.lost);
 	}
