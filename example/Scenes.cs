@@ -219,6 +219,7 @@ public static class Scenes
 			With<WaterUnlockButton>(Quad("WaterUnlockButton" + i, card, 160, -250, 150, 100)),
 			With<LevelDetailsButton>(Quad("LevelDetailsButton" + i, card, 200, 200, 80, 80)) };
 		foreach (LevelButton b in buttons) b.thisLevelHelper = lh;
+		lh.playButton = buttons[0].gameObject; lh.vipButton = buttons[1].gameObject; lh.waterButton = buttons[2].gameObject;
 		LevelDetailsButton db = (LevelDetailsButton)buttons[3];
 		db.details = details;
 		db.levelInfoText = infoText;

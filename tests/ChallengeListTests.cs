@@ -165,6 +165,9 @@ public class ChallengeListTests : GameTest
 		Assert.NotNull(GameObject.Find("LevelsMenu"));
 		Assert.Equal(3, GameObject.Find("LevelPager").GetComponent<PaneSwipeNew>().activeItemIndex);	// its first level
 		Assert.Equal(1, PlayerPrefs.GetInt("player.alreadyUnlockedGroups.1"));
+		Assert.Null(GameObject.Find("VipUnlockButton3"));
+		Assert.Null(GameObject.Find("PlayButton4"));	// the next card's level needs 9 points: it offers the VIP unlock
+		Assert.NotNull(GameObject.Find("VipUnlockButton4"));
 		Run("tap PlayButton3");
 		Run("wait 1");
 		Assert.Equal(7, Application.loadedLevel);
