@@ -77,7 +77,7 @@ public class MainMenuController : MonoBehaviour {
 				else if(swipeStarted)
 				{
 					RaycastHit[] hits;
-					Ray ray = UICamera.ScreenPointToRay(swipeEnd);
+					Ray ray = UICamera.ScreenPointToRay(swipeStart);
 					hits = Physics.RaycastAll(ray, 10f, 16384);
 					
 					for(int i=0; i<hits.Length; i++)

@@ -123,6 +123,7 @@ public class ShopTests : GameTest
 
 		Vector3 at = Scenes.UICamera().WorldToScreenPoint(Page(1).transform.position);
 		int x = (int)at.x, y = (int)at.y;
+		Run("tap 700 640");	// a swipe moves what is under the finger, not under the last tap
 		Run($"swipe {x + 200} {y} {x - 200} {y}");
 		Assert.Equal("100 VIP cards", InView(1));
 		Run($"swipe {x - 200} {y} {x + 200} {y}");
