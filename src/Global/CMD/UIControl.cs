@@ -90,11 +90,11 @@ public class UIControl : MonoBehaviour
 	{
 		if(l.isLockedByTime)
 		{
-			GameDataHolder.instance.StartCoroutine(WaterUnlock(l));
+			GameDataHolder.instance.StartCoroutine(Unlock(l, true));
 		}
 		else if(l.isLockedByPoints && l.requiredPoints > loader.playerDataHolder.globalScore)
 		{
-			GameDataHolder.instance.StartCoroutine(VipUnlock(l));
+			GameDataHolder.instance.StartCoroutine(Unlock(l, false));
 		}
 		else
 		{
@@ -109,15 +109,21 @@ public class UIControl : MonoBehaviour
 		}
 	}
 	
-	IEnumerator WaterUnlock(Level l)
+	//the flows of WaterUnlockButton and VipUnlockButton: too little -> its popup; confirmed -> unlocked, shown and saved
+	IEnumerator Unlock(Level l, bool withWater)
 	{
-		if(!l.HasEnoughWaterToSkip())
+		if(withWater ? !l.HasEnoughWaterToSkip() : !l.HasEnoughVipsToUnlock())
 		{
-			Debug.LogWarning("Not enough water");
-			PopupHelper.PopupNotEnoughWater();
+			if(withWater)
+				PopupHelper.PopupNotEnoughWater();
+			else
+				PopupHelper.PopupNotEnoughVips();
 			yield break;
 		}
-		PopupHelper.WaterSkipConfirm();
+		if(withWater)
+			PopupHelper.WaterSkipConfirm();
+		else
+			PopupHelper.VipUnlockConfirm();
 		while(PopupHelper.PopupIsActive())
 		{
 			yield return null;
@@ -126,48 +132,18 @@ public class UIControl : MonoBehaviour
 		{
 			yield break;
 		}
-		l.WaterUnlock();
-		UpdateAfterUnlock();
-		if(PlayerDataHolder.instance.waterBottles == 0)
-		{
-			MainMenuController.inputEnabled = false;
-			yield return new WaitForSeconds(1.5f);
-			PopupHelper.PopupVipWater();
-		}
-	}
-	
-	IEnumerator VipUnlock(Level l)
-	{
-		if(!l.HasEnoughVipsToUnlock())
-		{
-			Debug.LogWarning("Not enough VIPs.");
-			PopupHelper.PopupNotEnoughVips();
-			yield break;
-		}
-		PopupHelper.VipUnlockConfirm();
-		while(PopupHelper.PopupIsActive())
-		{
-			yield return null;
-		}
-		if(!PopupHelper.vipWaterConfirm)
-		{
-			yield break;
-		}
-		l.VipUnlock();
-		UpdateAfterUnlock();
-		if(PlayerDataHolder.instance.premiumPoints == 0)
-		{
-			MainMenuController.inputEnabled = false;
-			yield return new WaitForSeconds(1.5f);
-			PopupHelper.PopupVipWater();
-		}
-	}
-	
-	//the unlock itself saved and updated the scene counters
-	void UpdateAfterUnlock()
-	{
+		if(withWater)
+			l.WaterUnlock();
+		else
+			l.VipUnlock();
 		GetComponent<ChallengeListUI>().CheckAllPanels();
 		loader.uiUpdater.UpdateScores();
+		if((withWater ? PlayerDataHolder.instance.waterBottles : PlayerDataHolder.instance.premiumPoints) == 0)
+		{
+			MainMenuController.inputEnabled = false;
+			yield return new WaitForSeconds(1.5f);
+			PopupHelper.PopupVipWater();
+		}
 	}
 	#endregion
 }
