@@ -165,6 +165,7 @@ public class PlayTests : GameTest
 			Assert.DoesNotContain(AchievID.SingleSessionGolds1, Achievements.Queued);
 			if (level == 2) Run("swipe 360 300 360 700");	// the list scrolls up to its third level
 			Play(level, "TrashBin", "TrashBin", "TrashBin");	// 75 points: gold on levels 1-3
+			Assert.False(GameObject.Find("TrashLid").rigidbody.isKinematic);	// the bin's lid closed on the ball
 			Claim();
 		}
 		Assert.Contains(AchievID.SingleSessionGolds1, Achievements.Queued);
