@@ -21,7 +21,6 @@ public static class Achievements
 		queue.Enqueue(id);
 	}
 
-	// the services' achievements screen: nobody is signed in, so it does not open
 	public static void Show()
 	{
 	}

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour
 	{
@@ -13,7 +13,7 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public float depth;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public CameraClearFlags clearFlags;
 		public int cullingMask = -1;
 
 		public float aspect => (float)Screen.width / Screen.height;

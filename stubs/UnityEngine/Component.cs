@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Renderer renderer => go.renderer;
 		public Collider collider => go.collider;
 		public Rigidbody rigidbody => go.rigidbody;
-		public Animation animation => go.animation;
 
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }

@@ -5,23 +5,21 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool isDone;
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		static readonly List<Coroutine> running = new List<Coroutine>();   // in start order
 
@@ -72,8 +70,6 @@ namespace UnityEngine
 			waitFor = routine.Current;
 			if (waitFor is WaitForSeconds wait)
 				resumeAt = Time.time + wait.seconds;
-			else if (waitFor is IEnumerator nested)
-				waitFor = owner.StartCoroutine(nested);
 		}
 
 		bool Ready(bool endOfFrame)

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		public static Vector3 MousePosition;
 		public static bool MouseHeld;
-		public static List<Touch> Touches = new List<Touch>();
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static TouchScreenKeyboard Keyboard;
 		public static bool QuitRequested;
@@ -65,7 +64,6 @@ namespace UnityEngine
 			Input.Reset();
 			MousePosition = Vector3.zero;
 			MouseHeld = false;
-			Touches = new List<Touch>();
 			KeysDown.Clear();
 			Keyboard = null;
 			QuitRequested = false;
@@ -139,7 +137,6 @@ namespace UnityEngine
 		// The physics part, on the host's word: target is hit by other.
 		public static void Collide(GameObject target, GameObject other)
 		{
-			// as in Unity, a trigger collider gets OnTriggerEnter, a solid one OnCollisionEnter
 			Collider c = other.GetComponent<Collider>(), t = target.GetComponent<Collider>();
 			if (t != null && t.isTrigger)
 				target.Send("OnTriggerEnter", c, false);

@@ -38,8 +38,6 @@ namespace UnityEngine
 
 		public bool activeInHierarchy => activeSelf && (transform.m_Parent is null || transform.m_Parent.gameObject.activeInHierarchy);
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
 		public Component AddComponent(Type componentType)
@@ -115,7 +113,6 @@ namespace UnityEngine
 					child.gameObject.ActiveChanged(now);
 		}
 
-		// Sends a message to the behaviours of this object, if it is live and active.
 		internal void Send(string message, object arg, bool enabledOnly)
 		{
 			if (!Live || !activeInHierarchy)
@@ -146,25 +143,7 @@ namespace UnityEngine
 			all.Remove(this);
 		}
 
-		// name, or a path "a/b" (a leading "/" means from the root); active objects only.
-		public static GameObject Find(string name)
-		{
-			string[] parts = name.Split('/');
-			return all.FirstOrDefault(go => go.Live && go.activeInHierarchy && PathMatches(go.transform, parts));
-		}
-
-		static bool PathMatches(Transform t, string[] parts)
-		{
-			for (int i = parts.Length - 1; i >= 0; i--)
-			{
-				if (i == 0 && parts[0] == "")
-					return t is null;
-				if (t is null || t.name != parts[i])
-					return false;
-				t = t.m_Parent;
-			}
-			return true;
-		}
+		public static GameObject Find(string name) => all.FirstOrDefault(go => go.Live && go.activeInHierarchy && go.name == name);
 
 		public static GameObject FindWithTag(string tag) => all.FirstOrDefault(go => go.Live && go.activeInHierarchy && go.tag == tag);
 

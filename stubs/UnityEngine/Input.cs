@@ -6,10 +6,10 @@ namespace UnityEngine
 		static bool held, down, up;
 
 		public static Vector3 mousePosition => EngineHost.MousePosition;
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static int touchCount => EngineHost.Touches.Count;
+		public static bool multiTouchEnabled { get; set; }
+		public static int touchCount => 0;
 
-		public static Touch GetTouch(int index) => EngineHost.Touches[index];
+		public static Touch GetTouch(int index) => throw new System.ArgumentOutOfRangeException(nameof(index));
 
 		public static bool GetMouseButton(int button) => button == 0 && EngineHost.MouseHeld;
 		public static bool GetMouseButtonDown(int button) => button == 0 && down;
@@ -28,22 +28,20 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			held = down = up = false;
-			multiTouchEnabled = true;
 		}
 	}
 
-	// Set by the host.
 	public struct Touch
 	{
-		public Vector2 position { get; set; }
-		public TouchPhase phase { get; set; }
+		public Vector2 position { get; }
+		public TouchPhase phase { get; }
 	}
 
 	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
-	public enum TouchScreenKeyboardType { Default = 0, ASCIICapable = 1 }
+	public enum TouchScreenKeyboardType { ASCIICapable = 1 }
 
 	// The host completes it: sets text and done (or wasCanceled).
 	public class TouchScreenKeyboard

@@ -110,13 +110,11 @@ namespace UnityEngine
 				return;
 			if (obj is GameObject go)
 				go.DestroyHierarchy();
-			else if (obj is Component c && !(c is Transform))
+			else if (obj is Component c)
 			{
 				c.Kill(c.gameObject.Live && c.gameObject.activeInHierarchy);
 				c.gameObject.components.Remove(c);
 			}
-			else if (!(obj is Component))
-				obj.destroyed = true;
 		}
 
 		// End of frame: what Destroy() asked for goes now.

@@ -18,7 +18,7 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 
-		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
 		{
 			var hits = new List<RaycastHit>();
 			foreach (Collider c in Object.FindSceneComponents<Collider>())
@@ -65,19 +65,18 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isTrigger;
 
-		// The world axis-aligned box around the collider's local box (a unit box unless a BoxCollider says otherwise).
+		// The world axis-aligned box around the collider's local box (every collider here is a BoxCollider).
 		internal Bounds worldBox
 		{
 			get
 			{
-				var box = this as BoxCollider;
-				Vector3 center = box != null ? box.center : Vector3.zero, size = box != null ? box.size : Vector3.one;
+				var box = (BoxCollider)this;
 				Transform t = transform;
 				Vector3 min = Vector3.one * float.PositiveInfinity, max = Vector3.one * float.NegativeInfinity;
 				for (int i = 0; i < 8; i++)
 				{
 					var corner = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
-					Vector3 world = t.position + t.rotation * Vector3.Scale(center + Vector3.Scale(corner, size), t.lossyScale);
+					Vector3 world = t.position + t.rotation * Vector3.Scale(box.center + Vector3.Scale(corner, box.size), t.lossyScale);
 					min = Vector3.Min(min, world);
 					max = Vector3.Max(max, world);
 				}
@@ -95,7 +94,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
+		public float mass;
 		public bool isKinematic;
 
 		public void WakeUp() { }
@@ -106,8 +105,6 @@ namespace UnityEngine
 		internal Collision(Collider collider) { this.collider = collider; }
 
 		public Collider collider { get; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public class HingeJoint : Component
@@ -119,14 +116,6 @@ namespace UnityEngine
 	{
 		public int value;
 
-		static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-		{
-			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "panels", 14 }
-		};
-
-		public static int NameToLayer(string layerName) => layers.TryGetValue(layerName, out int layer) ? layer : -1;
-
-		public static implicit operator int(LayerMask mask) => mask.value;
-		public static implicit operator LayerMask(int value) => new LayerMask { value = value };
+		public static int NameToLayer(string layerName) => layerName == "panels" ? 14 : -1;
 	}
 }

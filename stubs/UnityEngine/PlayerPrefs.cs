@@ -14,20 +14,12 @@ namespace UnityEngine
 		static bool dirty;
 
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 
 		public static bool HasKey(string key) => values.ContainsKey(key);
-
-		public static void DeleteKey(string key)
-		{
-			values.Remove(key);
-			dirty = true;
-		}
 
 		static void Set(string key, object value)
 		{
@@ -46,11 +38,10 @@ namespace UnityEngine
 		{
 			dirty = false;
 			if (file != null)
-				File.WriteAllLines(file, values.Select(p => Kind(p.Value) + "\t" + Escape(p.Key) + "\t" + Escape(Text(p.Value))));
+				File.WriteAllLines(file, values.Select(p => Kind(p.Value) + "\t" + Escape(p.Key) + "\t" + Escape(p.Value.ToString())));
 		}
 
-		static char Kind(object v) => v is int ? 'i' : v is float ? 'f' : 's';
-		static string Text(object v) => v is float f ? f.ToString("R", CultureInfo.InvariantCulture) : v.ToString();
+		static char Kind(object v) => v is int ? 'i' : 's';
 
 		// Reads the file (if there is one) and saves to it from now on; null forgets everything.
 		internal static void Load(string path)
@@ -65,8 +56,7 @@ namespace UnityEngine
 				if (parts.Length != 3)
 					continue;
 				string key = Unescape(parts[1]), text = Unescape(parts[2]);
-				values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture)
-					: parts[0] == "f" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
+				values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture) : (object)text;
 			}
 		}
 

@@ -3,9 +3,9 @@ using System;
 
 namespace UnityEngine
 {
-	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+	public enum PrimitiveType { Cube = 3 }
 	public enum TextureFormat { ARGB32 = 5 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+	public enum FilterMode { Point = 0 }
 	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
@@ -97,7 +97,7 @@ namespace UnityEngine
 	{
 		public int width { get; protected set; }
 		public int height { get; protected set; }
-		public FilterMode filterMode = FilterMode.Bilinear;
+		public FilterMode filterMode;
 	}
 
 	public class Texture2D : Texture
@@ -132,7 +132,7 @@ namespace UnityEngine
 
 		bool Inside(int px, int py) => px >= 0 && py >= 0 && px < width && py < height;
 
-		public void Apply(bool updateMipmaps = true) { }
+		public void Apply(bool updateMipmaps) { }
 	}
 
 	public class Font : Object { }
@@ -149,8 +149,8 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public TextAlignment alignment = TextAlignment.Left;
-		public TextAnchor anchor = TextAnchor.UpperLeft;
-		public Color color = Color.white;
+		public TextAlignment alignment;
+		public TextAnchor anchor;
+		public Color color;
 	}
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (prefabs.TryGetValue(path, out GameObject prefab))
-				return systemTypeInstance.IsInstanceOfType(prefab) ? prefab : null;
+				return prefab;
 			int slash = path.LastIndexOf('/');
 			string dir = Folder(slash < 0 ? "" : path.Substring(0, slash)), file = path.Substring(slash + 1);
 			if (dir == null)
@@ -34,8 +34,7 @@ namespace UnityEngine
 			string dir = Folder(path);
 			IEnumerable<Object> files = dir == null ? new Object[0]
 				: Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).Select(Asset);
-			IEnumerable<Object> registered = prefabs.Where(p => p.Key.StartsWith(path.TrimEnd('/') + "/", StringComparison.OrdinalIgnoreCase)).Select(p => p.Value);
-			return files.Concat(registered).OfType<T>().ToArray();
+			return files.OfType<T>().ToArray();
 		}
 
 		// The folder under ResourcesPath, each part of the path matched without regard to case.
@@ -59,7 +58,6 @@ namespace UnityEngine
 			switch (Path.GetExtension(file).ToLowerInvariant())
 			{
 				case ".xml":
-				case ".txt":
 					asset = new TextAsset(File.ReadAllText(file));
 					break;
 				case ".png":   // the IHDR chunk: width and height, big-endian, at bytes 16 and 20

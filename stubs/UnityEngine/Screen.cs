@@ -5,7 +5,7 @@ namespace UnityEngine
 	{
 		public static int width => EngineHost.ScreenWidth;
 		public static int height => EngineHost.ScreenHeight;
-		public static int sleepTimeout { get; set; } = -2;   // SleepTimeout.SystemSetting
+		public static int sleepTimeout { get; set; }
 	}
 
 	public static class SleepTimeout

@@ -98,15 +98,7 @@ namespace UnityEngine
 
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
-		// A child by name, or a path "a/b" down the hierarchy.
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-				if ((t = t?.m_Children.Find(c => c.name == part)) is null)
-					return null;
-			return t;
-		}
+		public Transform Find(string name) => m_Children.Find(c => c.name == name);
 
 		public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 	}

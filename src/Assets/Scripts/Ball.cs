@@ -16,7 +16,6 @@ public class Ball : GameItem
 
     public   string        objTextureName;
 
-    public   Texture2D     texture             = null;
     public   Texture2D     objTexture          = null;
 
     #endregion
@@ -43,8 +42,6 @@ public class Ball : GameItem
         {
             texturePath = p;
         }
-
-        texture = Resources.Load("textures/UISystem/" + texturePath, typeof(Texture2D)) as Texture2D;
     }
 
     public void SetObjTextureFromPath( string p = "" )
