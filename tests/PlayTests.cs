@@ -150,6 +150,8 @@ public class PlayTests : GameTest
 		Assert.Equal("10", Text("Header/WaterCount"));
 		Assert.Equal("0", Text("Header/CupCount"));
 		Assert.Equal(0, GameDataHolder.instance.challengeLevels[0].scoreTrophies);
+		Run("key Escape");	// the menu answers Escape again (issue 12)
+		Assert.Equal("Do you want to quit?", Text("popupBase(Clone)/PopupText"));
 		Assert.Empty(Errors);
 	}
 

@@ -20,6 +20,7 @@ public class PopupHelper : MonoBehaviour
     {
         GamePlayController.inputEnabled = true;
         MainMenuController.inputEnabled = true;
+        MainMenuController.escapeEnabled = true;
         SoundControler.Instance.StopSound("msc_stadiumCrowdIdle_01");
 
         AnalGooglePlug.SendLevelsEndEvent(GameDataHolder.instance.currentLevelID, -1);
