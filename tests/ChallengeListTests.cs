@@ -1,4 +1,4 @@
-// Issue 6: the challenge list's levels: unlocking with VIP cards, skipping a cool-down with water, too few of
+// The challenge list's levels: unlocking with VIP cards, skipping a cool-down with water, too few of
 // either, playing, cups, a cool-down running out; the scene-side level groups and level cards.
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
 // The data the game rests on: the shipped XML read into GameDataHolder, the save strings of PlayerPrefsController,
-// and Level's unlock and cool-down rules (issue 3, item 6).
+// and Level's unlock and cool-down rules.
 using System;
 using System.Linq;
 using UnityEngine;

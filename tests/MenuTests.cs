@@ -1,4 +1,4 @@
-// Issue 5: the menu's tabs, the shop shortcut, Escape with the scene-side pages and the quit popup.
+// The menu's tabs, the shop shortcut, Escape with the scene-side pages and the quit popup.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Level 7: shots, hits, the end of a level and its rewards, pause (issue 9).
+// Level 7: shots, hits, the end of a level and its rewards, pause.
 public class PlayTests : GameTest
 {
 	// From the menu's home page to the level list of the first category.
@@ -150,7 +150,7 @@ public class PlayTests : GameTest
 		Assert.Equal("10", Text("Header/WaterCount"));
 		Assert.Equal("0", Text("Header/CupCount"));
 		Assert.Equal(0, GameDataHolder.instance.challengeLevels[0].scoreTrophies);
-		Run("key Escape");	// the menu answers Escape again (issue 12)
+		Run("key Escape");	// the menu answers Escape again
 		Assert.Equal("Do you want to quit?", Text("popupBase(Clone)/PopupText"));
 		Assert.Empty(Errors);
 	}

@@ -1,4 +1,4 @@
-// Issue 8: the Player page's sex and country, the name, claiming an achievement, the ball menu, the Tournament tile.
+// The Player page's sex and country, the name, claiming an achievement, the ball menu, the Tournament tile.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 7: the shop: buying with VIP cards, too few cards, the VIP packs and the store, the scene-side shop's pages, free water.
+// The shop: buying with VIP cards, too few cards, the VIP packs and the store, the scene-side shop's pages, free water.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
