@@ -1,4 +1,5 @@
-// The menu's tabs, the shop shortcut, Escape with the scene-side pages and the quit popup.
+// The menu's tabs, the shop shortcut, Escape with the scene-side pages and the quit popup; UIItemsController's layouts
+// and texture styles.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -105,5 +106,57 @@ public class MenuTests : GameTest
 		Run("key Escape");
 		Assert.Equal("Do you want to quit?", Text("popupBase(Clone)/PopupText"));
 		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void CentredLayoutsPutEachChildAfterTheOnesBeforeIt()
+	{
+		Start();
+		foreach (ELayuotChildren layout in new[] { ELayuotChildren.centerHorizontal, ELayuotChildren.centerVertical })
+		{
+			int parent = UIItemsController.Instance.CreateUIItem(new UIItem(95000 + 10 * (int)layout, "", -1, false, -1, EsnapType.upperLeft,
+				EsnapType.upperLeft, new Vector3(0, 0, 1), 0, new Vector2(600, 600), "", 0, false, null, null, ETextureStyle.none, layout));
+			UIItem[] children = new[] { 100, 200, 50 }.Select((size, i) => UIItemsController.Instance.GetUIItem(UIItemsController.Instance.CreateUIItem(
+				new UIItem(parent + 1 + i, "", parent, false, -1, EsnapType.upperLeft, EsnapType.upperLeft, new Vector3(0, 0, 1), 0,
+					new Vector2(size, size))))).ToArray();
+			// the gap: (600 - 350) / 4 = 62
+			float[] expected = { 62, 62 * 2 + 100, 62 * 3 + 100 + 200 };
+			Assert.Equal(expected, children.Select(c => layout == ELayuotChildren.centerHorizontal ? c.GetScreenPosition().x : c.GetScreenPosition().y));
+		}
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void AspectRatioStylesFitTheTextureToTheItemsOwnSize()
+	{
+		Start();
+		foreach (ETextureStyle style in new[] { ETextureStyle.v2_retainAspectRatio, ETextureStyle.v2_retainAspectRatioCrop,
+			ETextureStyle.v2_retainAspectRatioCropToCenter })
+		{
+			// a root item twice as wide as high, with a square texture: half of the texture's height shows
+			int id = UIItemsController.Instance.CreateUIItem(new UIItem(96000 + (int)style, "", -1, true, -1, EsnapType.upperLeft,
+				EsnapType.upperLeft, new Vector3(0, 0, 1), 0, new Vector2(200, 100), "", 0, false, "UISystem/icons/icon_play", null, style));
+			Assert.Equal(new Vector2(1, 0.5f), UIItemsController.Instance.GetUIItem(id).GetTransform().renderer.material.mainTextureScale);
+		}
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void AListButtonThatWakesBeforeAnyBasicButtonSetsUpThePages()
+	{
+		Start();
+		var pages = BasicButton.activePages;
+		BasicButton.activePages = null;	// as before the first button of a scene wakes
+		GameObject go = new GameObject("ListButton");
+		go.SetActive(false);
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Unlit/Texture"));
+		ListButton button = go.AddComponent<ListButton>();
+		button.targetPage = new GameObject("Page");
+		button.firstPage = true;
+		go.SetActive(true);
+		game.Frames(1);
+		Assert.Same(button.targetPage, BasicButton.activePages[0]);
+		Assert.Empty(Errors);
+		BasicButton.activePages = pages;
 	}
 }

@@ -51,9 +51,11 @@ public class PlayTests : GameTest
 		Assert.Equal("Congratulations! You won!", Text("panel 90021/TextGO"));
 		Run("tap panel 90022");
 		Assert.Equal("2", Text("panel 90035/TextGO"));	// two new cups
-		Assert.Null(Text("panel 90040/TextGO"));	// bronze (water 1) was had before
-		Assert.Equal("2", Text("panel 90041/TextGO"));	// silver: water 2
-		Assert.Equal("1", Text("panel 90042/TextGO"));	// gold: VIP card 1
+		Assert.Null(Text("panel 90043/TextGO"));	// bronze (water 1) was had before
+		Assert.Equal("2", Text("panel 90047/TextGO"));	// silver: water 2
+		Assert.Equal("1", Text("panel 90051/TextGO"));	// gold: VIP card 1
+		foreach (UIItem item in ChallengeUI.instance.rewardsCont.SelectMany(r => r))	// each reward item keeps its own id
+			Assert.Same(item, UIItemsController.Instance.GetUIItem(item.GetID()));
 		Assert.Equal(1, GameDataHolder.instance.lastResults.aims);
 		Run("tap panel 90031");
 		Run("wait 2");
@@ -81,9 +83,9 @@ public class PlayTests : GameTest
 		Assert.Equal("You Lost!", Text("panel 90021/TextGO"));
 		Run("tap panel 90022");
 		Assert.Equal("0", Text("panel 90035/TextGO"));
-		Assert.Null(Text("panel 90040/TextGO"));
-		Assert.Null(Text("panel 90041/TextGO"));
-		Assert.Null(Text("panel 90042/TextGO"));
+		Assert.Null(Text("panel 90043/TextGO"));
+		Assert.Null(Text("panel 90047/TextGO"));
+		Assert.Null(Text("panel 90051/TextGO"));
 		Assert.False(GameDataHolder.instance.lastResults.won);
 		Run("tap panel 90031");
 		Run("wait 2");

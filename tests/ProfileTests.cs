@@ -1,4 +1,4 @@
-// The Player page's sex and country, the name, claiming an achievement, the ball menu, the Tournament tile.
+// The Player page's sex and country, the name, claiming an achievement, the ball menus, the Tournament tile.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -89,6 +89,23 @@ public class ProfileTests : GameTest
 		Assert.Null(Text("ballIcon(Clone)/count"));
 		Assert.NotNull(GameObject.Find("BallMenuIcon"));
 		Assert.True(SwipeCatcher.inputEnabled);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void TheUpperBallMenuShowsThePickedBallsIcon()
+	{
+		Start();
+		GameObject go = new GameObject("BallBallsMenu");
+		go.SetActive(false);
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Unlit/Texture"));
+		BallBallsMenu menu = go.AddComponent<BallBallsMenu>();
+		menu.doBallsMenu = true;
+		menu.points = new Vector3[3];
+		go.SetActive(true);
+		game.Frames(1);	// its Start builds the balls
+		menu.MoveSelector(1);
+		Assert.Equal("icon_ball_fat", go.renderer.material.mainTexture.name);
 		Assert.Empty(Errors);
 	}
 

@@ -25,7 +25,7 @@ public class PositionEvenly : MonoBehaviour
         }
 
         var interMargin = (screenWidth - totalWidth - marginLeft - marginRight) / (buttons.Length - 1);
-        var currentx = -(screenWidth - marginLeft - marginRight)/2;
+        var currentx = -screenWidth/2 + marginLeft;
 
         for(var i = 0; i < buttons.Length; ++i)
         {

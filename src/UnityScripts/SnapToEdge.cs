@@ -31,10 +31,10 @@ public class SnapToEdge : MonoBehaviour
         switch(edge)
         {
             case SnapEdge.Left:
-                newPos.x = -cam.orthographicSize * cam.aspect + totalWidth / 2 + margin;
+                newPos.x = -cam.orthographicSize * cam.aspect + totalWidth / 2f + margin;
                 break;
             case SnapEdge.Right:
-                newPos.x = cam.orthographicSize * cam.aspect - totalWidth / 2 - margin;
+                newPos.x = cam.orthographicSize * cam.aspect - totalWidth / 2f - margin;
 
                 break;
         }

@@ -69,6 +69,7 @@ public class BallBallsMenu : MonoBehaviour
         
         defaultTexture = Resources.Load("Textures/UISystem/balls/normal_ball", typeof (Texture2D)) as Texture2D;
         
+        CreateBallObjects();
         LoadTexturesToBalls();
     }
 
@@ -81,7 +82,7 @@ public class BallBallsMenu : MonoBehaviour
         {
             for( int i = 0; i < allBalls.Count; i++)
             {
-                allBalls[i].objTexture = Resources.Load("Textures/UISystem/" + allBalls[i].objTextureName, typeof(Texture2D)) as Texture2D;
+                allBalls[i].objTexture = Resources.Load("Textures/" + allBalls[i].objTextureName, typeof(Texture2D)) as Texture2D;
             }
         }
     }
@@ -92,7 +93,7 @@ public class BallBallsMenu : MonoBehaviour
         MainLoader loaderInstance = MainLoader.Instance;
 
 
-        if(loaderInstance == null)
+        if(loaderInstance != null)
         {
             Ball ball2   = new Ball(ballID : 2,   speedMultiplier : 1.0f,   magnetismForce : 0,     bindToRamp : 0,   objTextureName : "UISystem/icons/icon_ball_normal",   textPathName : "balls/normal_ball", colliderScript : null);
             Ball ball3   = new Ball(ballID : 3,   speedMultiplier : 1.0f,   magnetismForce : 0,     bindToRamp : 0,   objTextureName : "UISystem/icons/icon_ball_fat",      textPathName : "balls/fat_ball",    colliderScript : null);
@@ -253,7 +254,7 @@ public class BallBallsMenu : MonoBehaviour
             
             for(int i = 0; i < iconsTransforms.Length; i++)
             {
-                newPos              = oldPoint;
+                newPos              = points[i];
                 newPos.x            = GlobalHelper.CubicEaseOut(t, oldPoint.x, points[i].x, 1f);
                 iconsTransforms[i].localPosition = newPos;
             }

@@ -501,13 +501,12 @@ public class UIItemsController:MonoBehaviour
 		switch(newItem.GetTextureStyle())
 		{		
 		case ETextureStyle.v2_retainAspectRatio:
-			textureScale = new Vector2(1.0f,textureSize.x/textureSize.y*(1/itemTransform.localScale.x)/(1/itemTransform.localScale.y));
+			textureScale = new Vector2(1.0f,textureSize.x/textureSize.y*(1/newItem.GetSize().x)/(1/newItem.GetSize().y));
 			itemTransform.renderer.material.mainTextureScale = textureScale;
 			break;
 		case ETextureStyle.v2_retainAspectRatioCrop:
 			scaleX=1.0f;
-			parentScale = GlobalHelper.GetWorldScale(itemTransform.parent);
-			scaleY = textureSize.x/textureSize.y*(1/(itemTransform.localScale.x*parentScale.x))/(1/(itemTransform.localScale.y*parentScale.y));
+			scaleY = textureSize.x/textureSize.y*(1/newItem.GetSize().x)/(1/newItem.GetSize().y);
 			if(scaleY>1.0f)
 			{
 				scaleX = 1/scaleY;
@@ -524,8 +523,7 @@ public class UIItemsController:MonoBehaviour
 			
 		case ETextureStyle.v2_retainAspectRatioCropToCenter:
 			scaleX=1.0f;
-			parentScale = GlobalHelper.GetWorldScale(GetUIItem(newItem.GetParentID()).GetTransform());
-			scaleY = textureSize.x/textureSize.y*(1/(itemTransform.localScale.x*parentScale.x))/(1/(itemTransform.localScale.y*parentScale.y));
+			scaleY = textureSize.x/textureSize.y*(1/newItem.GetSize().x)/(1/newItem.GetSize().y);
 			
 			if(scaleY>=1.0f)
 			{
@@ -750,7 +748,7 @@ public class UIItemsController:MonoBehaviour
 			newItemPos.x =childemSeperator*(i+1) + parentPos.x;
 			for(int j=i;j>0;j--)
 			{
-				newItemPos.x+=parentItem.children[j].GetSize().x;
+				newItemPos.x+=parentItem.children[j-1].GetSize().x;
 			}
 			cItem.SetScreenPosition(newItemPos);
 			MoveToPosition(cItem,true);
@@ -771,7 +769,7 @@ public class UIItemsController:MonoBehaviour
 				newItemPos.y =childemSeperator*(i+1) + parentPos.y;
 					for(int j=i;j>0;j--)
 					{
-						newItemPos.y+=parentItem.children[j].GetSize().y;
+						newItemPos.y+=parentItem.children[j-1].GetSize().y;
 					}
 			cItem.SetScreenPosition(newItemPos);
 			MoveToPosition(cItem,true);
@@ -919,6 +917,7 @@ public class UIItemsController:MonoBehaviour
 			textAnchor = TextAnchor.UpperCenter ;break;
 		case EsnapType.upperRight:
 			textPosition.x += newItem.GetSize().x;
+			textAlign = TextAlignment.Right;
 			textAnchor = TextAnchor.UpperRight ; break;
 		case EsnapType.middleLeft:
 			textPosition.y -= newItem.GetSize().y/2;

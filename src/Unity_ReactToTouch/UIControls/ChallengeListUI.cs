@@ -374,7 +374,7 @@ public class ChallengeListUI : UIControl
                                                                                       EsnapType.upperLeft, EsnapType.upperLeft,
                                                                                       new Vector3(margin, 0, 1), 0, size2,
                                                                                       string.Empty, 0, false, 
-																					  "UISystem/" + images[i] , null, ETextureStyle.v2_retainAspectRatioCropToCenter, 
+																					  "UISystem/" + images[i % images.Length] , null, ETextureStyle.v2_retainAspectRatioCropToCenter, 
                                                                                       ELayuotChildren.none, null, null, null, null, false, ElistType.vertical, false));
 			sclaeScript.CorectScale(UIItemsController.Instance.GetUIItem(levelContainerID).GetTransform(), TempSclale.retainAspectRatioCropToCenter);
             UIItemsController.Instance.CreateUIItem(new UIItem(IDM + 1, string.Empty, IDM, true, -1,

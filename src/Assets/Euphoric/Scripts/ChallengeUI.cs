@@ -41,8 +41,8 @@ public class ChallengeUI:MonoBehaviour
 		string _ySizeUP=_swipeSizeX+","+_swipeSizeY+"";
 		int _tempID=UIItemsController.Instance.CreateUIItem(new UIItem(-10,"",-2,true,-1,EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(Screen.width/2f-_swipeSizeX/2,Screen.height-_swipeSizeY),0,new Vector2(),_ySizeUP,0,false,null,null,ETextureStyle.none,ELayuotChildren.none,null,null,null,null,false,ElistType.vertical,true));
 		Transform _tempContainer=UIItemsController.Instance.GetUIItem(_tempID).GetTransform();
-		_tempContainer.renderer.enabled=false;
 		if(_tempContainer!=null){
+		_tempContainer.renderer.enabled=false;
 		_tempContainer.collider.enabled=true;
 		_tempContainer.gameObject.SetActive(true);
 		}
@@ -165,14 +165,14 @@ public class ChallengeUI:MonoBehaviour
 		for (int i=1; i<4; i++) {
 			List<UIItem> _currRewards=new List<UIItem>();
 			
-			int _tempContatinerID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+36+i,"",_idBuffer+30,false,-1,
+			int _tempContatinerID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+36+i*4,"",_idBuffer+30,false,-1,
 				EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(0,0,2),0,_containerSize,"",0,false,null,null,ETextureStyle.none,ELayuotChildren.none,null,null));
 		
-		UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+37+i,"",_idBuffer+36+i,true,-1,
+		UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+37+i*4,"",_idBuffer+36+i*4,true,-1,
 				EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(0,0,2),0,_imageSize,"",0,false,"UISystem/icons/icon_plus_white",null,ETextureStyle.none,ELayuotChildren.none,null,null));
-		int _tempPointContParentID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+38+i,"",_idBuffer+36+i,true,-1,
+		int _tempPointContParentID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+38+i*4,"",_idBuffer+36+i*4,true,-1,
 				EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(_imageSize.y,0,2),0,_imageSize,"",0,false,"UISystem/icons/icon_water",null,ETextureStyle.none,ELayuotChildren.none,null,null));
-		int _tempPointContID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+39+i,"",_idBuffer+36+i,false,-1,
+		int _tempPointContID=UIItemsController.Instance.CreateUIItem(new UIItem(_idBuffer+39+i*4,"",_idBuffer+36+i*4,false,-1,
 				EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(_imageSize.y*2,0,2),0,_imageSize,"",0,false,null,null,ETextureStyle.none,ELayuotChildren.none,null,
 			       new UITextItem("0",5,EFontStyle.ExoBold,EsnapType.middleLeft,new Color32(),new Rect())));
 		

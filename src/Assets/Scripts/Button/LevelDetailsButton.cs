@@ -15,7 +15,7 @@ public class LevelDetailsButton : LevelButton
 		details.SetActive (!details.activeSelf);
 		levelInfoText.SetActive (!levelInfoText.activeSelf);
 		
-		if (thisLevelHelper.reqInfoDisplayed) {
+		if (!details.activeSelf) {
 			thisLevelHelper.StartCoroutine (StateUpdate ());
 		}
 	}

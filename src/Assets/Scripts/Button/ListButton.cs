@@ -8,6 +8,7 @@ public class ListButton : BasicButton, IUIUpdatable
 
 	void Awake ()
 	{
+		base.Awake ();
 		renderer.material.mainTexture = icon;
 		renderer.material.SetTextureScale ("_MainTex", new Vector2 (1.25f, 0.5f));
 		
