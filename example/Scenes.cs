@@ -123,7 +123,7 @@ public static class Scenes
 		GameObject[] shopPages = shopNames.Select(n => Obj(n, shop)).ToArray();
 		foreach (GameObject p in shopPages)
 		{
-			Pager(p);	// first: a swipe reaches the first behaviour of what it hits
+			Pager(p);
 			p.AddComponent<PageController>();
 			p.AddComponent<AnalyticsOnEnable>()._screen = p.name;
 		}

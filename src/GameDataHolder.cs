@@ -165,7 +165,7 @@ public class GameDataHolder : MonoBehaviour {
 		
 		for(int i=100, j=0; j < 4 && i > 0; i--)
 		{
-			int newIndex = Random.Range(0, players.Count - 1);
+			int newIndex = Random.Range(0, players.Count);
 			Debug.Log(newIndex);
 			bool alreadyFound = false;
 			//check if there's anyone already in the tournament with that index...

@@ -276,9 +276,9 @@ public class Loader : MonoBehaviour
         while (t < 1.0f)
         {
             t += Time.deltaTime;
-            newPos.x = GlobalHelper.CubicEaseOut(t, oldPos.x, 0, 1);
-            newPos.y = GlobalHelper.CubicEaseOut(t, oldPos.y, 0, 1);
-            newPos.z = GlobalHelper.CubicEaseOut(t, oldPos.z, 0, 1);
+            newPos.x = GlobalHelper.CubicEaseOut(t, 0, oldPos.x, 1);
+            newPos.y = GlobalHelper.CubicEaseOut(t, 0, oldPos.y, 1);
+            newPos.z = GlobalHelper.CubicEaseOut(t, 0, oldPos.z, 1);
             ball.transform.localScale = newPos;
             yield return null;
 

@@ -12,7 +12,7 @@ public class MainMenuController : MonoBehaviour {
 	
 	private Vector3 swipeStart;
 	private Vector3 swipeEnd;
-	private static int swipeDeadZone = Screen.width / 20;
+	private static int swipeDeadZone;
 	private bool swipeStarted = false;
 
 	public static bool inputEnabled = true;
@@ -22,6 +22,7 @@ public class MainMenuController : MonoBehaviour {
 	// Use this for initialization
 	IEnumerator Start () {
 		instance = this;
+		swipeDeadZone = Screen.width / 20;
 		UICamera = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
 		yield return new WaitForEndOfFrame();
 		if(!activePagesSetUp)
@@ -82,7 +83,7 @@ public class MainMenuController : MonoBehaviour {
 					
 					for(int i=0; i<hits.Length; i++)
 					{
-						MonoBehaviour mb = hits[i].collider.GetComponent<MonoBehaviour>();
+						MonoBehaviour mb = hits[i].collider.GetComponent(typeof(ISwipeable)) as MonoBehaviour;
 						if(mb is ISwipeable)
 						{
 							(mb as ISwipeable).OnSwipe( (Input.mousePosition - swipeStart) * swipeSpeed );

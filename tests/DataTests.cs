@@ -1,6 +1,7 @@
-// The data the game rests on: the shipped XML read into GameDataHolder, the save strings of PlayerPrefsController,
-// and Level's unlock and cool-down rules.
+// The data the game rests on: the shipped XML read into GameDataHolder, the save strings of PlayerPrefsController (in any
+// locale), and Level's unlock and cool-down rules.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -77,6 +78,7 @@ public class DataTests : GameTest
 		l.triesLeft = 1; l.playedSeconds = 12.5f; l.playedTotalSeconds = 40; l.scoreGoals = 3; l.scoreSaves = 2;
 		l.scoreTrophies = 2; l.progresPercent = 0.5f; l.isLockedByTime = true; l.isLockedByPoints = false;
 		l.coolDownTimePoint = new DateTime(2031, 5, 6, 7, 8, 9);
+		l.mainText = "Shoot past the shields, twice";	// a comma in the text
 		store.SaveLevelData(l);
 		Level fresh = data.challengeLevels[2] = new Level();
 		Assert.Same(fresh, store.LoadLevelData(ELevelType.challengeLevel, 2));
@@ -115,6 +117,26 @@ public class DataTests : GameTest
 		AnalData an = PlayerPrefsController.LoadAnalyticsData();
 		Assert.Equal(new object[] { 7, 3, "shop screen" }, new object[] { an.playedTimes, an.lastPlayedLevel, an.lastScreen });
 		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void UnderACommaDecimalLocaleTheDataAndTheSavesReadTheSame()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// 1.5 is "1,5" there
+		Start();
+		Level l = data.challengeLevels[2];
+		Assert.Equal(new[] { 1.5f, 0.7f, 1.5f }, new[] { l.shieldTurnTime, data.allBalls[4].size, data.allBalls[6].speed });	// "1.5", "0.7" in the XML
+		l.playedSeconds = 12.5f;
+		l.scoreTrophies = 2;
+		data.StartCoroutine(data.SaveData());
+		game.Frames(1);
+		Start();	// reads the saves back
+		l = data.challengeLevels[2];
+		Assert.Equal(new object[] { 12.5f, 2, 0.7f, 1.5f },
+			new object[] { l.playedSeconds, l.scoreTrophies, data.allBalls[4].size, data.allBalls[6].speed });
+		Assert.Empty(Errors);
+		CultureInfo.CurrentCulture = culture;
 	}
 
 	[Fact]

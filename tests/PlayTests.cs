@@ -46,7 +46,7 @@ public class PlayTests : GameTest
 		GameDataHolder.instance.challengeLevels[0].scoreTrophies = 1;
 		PlayerDataHolder.instance.ChangeGlobalScores(1, 0, 0);
 		OpenLevels();
-		Play(0, "BoxTNT BoxTNT");	// 40 points: gold (30); the TNT box counts once as an aim
+		Play(0, "BoxTNT TrashBin");	// 45 points: gold (30); the TNT box is the one aim
 
 		Assert.Equal("Congratulations! You won!", Text("panel 90021/TextGO"));
 		Run("tap panel 90022");

@@ -44,6 +44,11 @@ public class ProfileTests : GameTest
 		Assert.Equal("Zed", PlayerDataHolder.instance.player.playerName);
 		Start();
 		Assert.Equal("Zed", PlayerDataHolder.instance.player.playerName);
+		Run("tap TabProfileMenu");
+		Run("tap ChangePlayerName");
+		Run("type Zed, Jr");	// a comma in the name
+		Start();
+		Assert.Equal("Zed, Jr", PlayerDataHolder.instance.player.playerName);
 		Assert.Empty(Errors);
 	}
 

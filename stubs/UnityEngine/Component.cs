@@ -79,6 +79,10 @@ namespace UnityEngine
 			return Coroutine.Run(this, routine);
 		}
 
+		// The string form starts the behaviour's IEnumerator method of that name.
+		public Coroutine StartCoroutine(string methodName) =>
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+
 		public void StopCoroutine(string methodName) => Coroutine.Stop(this, methodName);
 		public void StopAllCoroutines() => Coroutine.Stop(this, null);
 

@@ -102,6 +102,7 @@ public class GameTrigger : MonoBehaviour
 
                 if(type == Type.BoxTNTBig || type == Type.BoxTNTMedium || type == Type.BoxTNTSmall)
                 {
+                    isActivated = false;
                     LevelControllerChallenge.instance.TNTCounterIncrease(this.GetInstanceID());
                     StartCoroutine(BlowUpBox(false, 0f, 0f));
                 }
@@ -186,7 +187,7 @@ public class GameTrigger : MonoBehaviour
         {
             t += rate*Time.deltaTime;
             colorNow.a = t;
-            if(t < 0.2f && !blink)
+            if(t > 0.2f && !blink)
             {
                 renderer.material.mainTexture = oldTex;
                 blink = true;

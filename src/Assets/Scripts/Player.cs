@@ -144,7 +144,7 @@ public class Player
         {
             if(child.renderer != null && child.renderer.materials.Length == 2)
             {
-                changeNationalitySkin(t: child, sex:PlayerDataHolder.instance.player.sex);
+                changeNationalitySkin(t: child, sex:sex);
             }
         }
         return instanceGameObj.transform;

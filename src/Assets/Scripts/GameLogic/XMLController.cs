@@ -39,8 +39,8 @@ public class XMLController : MonoBehaviour
 						newLevel.SetDescription(str);
 					}
 				}
-				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(float.Parse(xX.Attributes["maxPlayTime"].Value));}
-				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(float.Parse(xX.Attributes["coolDownTime"].Value));}
+				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(XmlConvert.ToSingle(xX.Attributes["maxPlayTime"].Value));}
+				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(XmlConvert.ToSingle(xX.Attributes["coolDownTime"].Value));}
 				if(xX.Attributes["unlockPoints"] != null){newLevel.SetRequieredPoints(int.Parse(xX.Attributes["unlockPoints"].Value));}
 				if(xX.Attributes["levelTexture"] != null){newLevel.SetMainTextureFromPath(xX.Attributes["levelTexture"].Value);}
 				if(xX.Attributes["tries"] != null){newLevel.SetMaxTries(int.Parse(xX.Attributes["tries"].Value));}
@@ -69,8 +69,8 @@ public class XMLController : MonoBehaviour
 						newLevel.SetDescription(str);
 					}
 				}
-				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(float.Parse(xX.Attributes["maxPlayTime"].Value));}
-				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(float.Parse(xX.Attributes["coolDownTime"].Value));}
+				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(XmlConvert.ToSingle(xX.Attributes["maxPlayTime"].Value));}
+				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(XmlConvert.ToSingle(xX.Attributes["coolDownTime"].Value));}
 				if(xX.Attributes["unlockPoints"] != null){newLevel.SetRequieredPoints(int.Parse(xX.Attributes["unlockPoints"].Value));}
 				if(xX.Attributes["levelTexture"] != null){newLevel.SetMainTextureFromPath(xX.Attributes["levelTexture"].Value);}
 				if(xX.Attributes["tries"] != null){newLevel.SetMaxTries(int.Parse(xX.Attributes["tries"].Value));}
@@ -105,8 +105,8 @@ public class XMLController : MonoBehaviour
 						newLevel.SetDescription(str);
 					}
 				}
-				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(float.Parse(xX.Attributes["maxPlayTime"].Value));}
-				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(float.Parse(xX.Attributes["coolDownTime"].Value));}
+				if(xX.Attributes["maxPlayTime"] != null){newLevel.SetMaxPlayTime(XmlConvert.ToSingle(xX.Attributes["maxPlayTime"].Value));}
+				if(xX.Attributes["coolDownTime"] != null){newLevel.SetCoolDownTime(XmlConvert.ToSingle(xX.Attributes["coolDownTime"].Value));}
 				if(xX.Attributes["unlockPoints"] != null){newLevel.SetRequieredPoints(int.Parse(xX.Attributes["unlockPoints"].Value));}
 				if(xX.Attributes["levelTexture"] != null){newLevel.SetMainTextureFromPath(xX.Attributes["levelTexture"].Value);}
 				if(xX.Attributes["tries"] != null)
@@ -146,7 +146,7 @@ public class XMLController : MonoBehaviour
 					newLevel.challengeBronzeRewardID = (ERewardType)System.Enum.Parse(typeof(ERewardType),temp[0]);
 					newLevel.challengeBronzeRewardCount = int.Parse(temp[1]);
 				}
-				if(xX.Attributes["shieldTurnTime"] != null){newLevel.shieldTurnTime = float.Parse(xX.Attributes["shieldTurnTime"].Value);}
+				if(xX.Attributes["shieldTurnTime"] != null){newLevel.shieldTurnTime = XmlConvert.ToSingle(xX.Attributes["shieldTurnTime"].Value);}
 				
 				if(xX.Attributes["targets"] != null)
 				{
@@ -234,9 +234,9 @@ public class XMLController : MonoBehaviour
 				if(xX.Attributes["id"] != null){newBall.SetID(int.Parse(xX.Attributes["id"].Value));}
 				if(xX.Attributes["nameID"] != null){newBall.nameID = int.Parse(xX.Attributes["nameID"].Value);}
 				if(xX.Attributes["descriptionID"] != null){newBall.textID = int.Parse(xX.Attributes["descriptionID"].Value);}
-				if(xX.Attributes["size"] != null){newBall.size = float.Parse(xX.Attributes["size"].Value);}
+				if(xX.Attributes["size"] != null){newBall.size = XmlConvert.ToSingle(xX.Attributes["size"].Value);}
 				
-				if(xX.Attributes["speed"] != null){newBall.speed = float.Parse(xX.Attributes["speed"].Value);}
+				if(xX.Attributes["speed"] != null){newBall.speed = XmlConvert.ToSingle(xX.Attributes["speed"].Value);}
 				if(xX.Attributes["fire"] != null){newBall.fire = int.Parse(xX.Attributes["fire"].Value);}
 				if(xX.Attributes["rocket"] != null){newBall.rocket = int.Parse(xX.Attributes["rocket"].Value);}
 				

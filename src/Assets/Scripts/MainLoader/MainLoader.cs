@@ -43,6 +43,7 @@ public class MainLoader : MonoBehaviour
 		{
 			DestroyImmediate(transform.gameObject);
 			Loader.instance.HideLoader(false, true);
+			return;
 		}
 		else
 		{

@@ -68,7 +68,7 @@ public class SwipeCatcher : Touchable {
 
         startMousePos = Input.mousePosition;
         strength = 10;
-        StartCoroutine(DecreaseStrength());
+        StartCoroutine("DecreaseStrength");
         StartCoroutine(StartShootTime());
     }
 

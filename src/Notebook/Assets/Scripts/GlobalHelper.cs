@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public static class GlobalHelper {
 
@@ -17,7 +18,7 @@ public static class GlobalHelper {
         float maxHeight = finalPosition.y + maxHeightOffset;
         lVelocity.y = Mathf.Sqrt(-2 * Physics.gravity.y * (maxHeight - startPosition.y));
 
-        float time1 = Mathf.Sqrt(-1 * (maxHeight - startPosition.y) / Physics.gravity.y);
+        float time1 = Mathf.Sqrt(-2 * (maxHeight - startPosition.y) / Physics.gravity.y);
         float time2 = Mathf.Sqrt(-2 * (maxHeight - finalPosition.y) / Physics.gravity.y);
         float timestorage = time1 + time2;
         float velocityXZ = range / (timestorage);
@@ -42,7 +43,7 @@ public static class GlobalHelper {
 
         Debug.LogWarning("dir: " + disp + ", range:" + range + ", normalized direction: " + dirXZ);
 
-        float maxHeight = finalPosition.x + maxHeightOffset;
+        float maxHeight = finalPosition.y + maxHeightOffset;
         lVelocity.y = Mathf.Sqrt(-2 * Physics.gravity.y * (maxHeight - startPosition.y));
 
         float time1 = Mathf.Sqrt(-2 * (maxHeight - startPosition.y) / Physics.gravity.y);
@@ -96,7 +97,7 @@ public static class GlobalHelper {
 
 
     public static float NormalizeValue(float value, float min, float max) {
-        return value / min;
+        return (value - min) / (max - min);
     }
 
     public static Vector3 GetWorldScale(Transform _parentTRansform)
@@ -126,7 +127,7 @@ public static class GlobalHelper {
 
         string editVal = string.Empty;
 
-        editVal += l.levelType + "," + l.GetID() + "," + l.mainText + "," + l.maxPlayTime + "," + l.coolDownTime + "," + l.requiredPoints + "," + l.costToUnlockPremium + "," + l.costToUnlockWater + "," + l.rewardID + "," + l.rewardCount + "," + l.texturePath + "," + l.maxShots + "," + l.pointsForGold + "," + l.pointsForSilver + "," + l.pointsForBronze + "," + l.shieldTurnTime + "," + l.tries + "," + l.challengeGoldRewardID + "," + l.challengeGoldRewardCount + "," + l.challengeSilverRewardID + "," + l.challengeSilverRewardCount + "," + l.challengeBronzeRewardID + "," + l.challengeBronzeRewardCount + "," + l.triesLeft + "," + l.playedSeconds + "," + l.playedTotalSeconds + "," + l.scoreGoals + "," + l.scoreSaves + "," + l.scoreTrophies + "," + l.progresPercent + "," + l.group + "," + l.coolDownTimePoint + "," + l.isLockedByTime + "," + l.isLockedByPoints + "," + l.name;
+        editVal += l.levelType + "," + l.GetID() + "," + (l.mainText + string.Empty).Replace(",", ";") + "," + l.maxPlayTime.ToString(CultureInfo.InvariantCulture) + "," + l.coolDownTime.ToString(CultureInfo.InvariantCulture) + "," + l.requiredPoints + "," + l.costToUnlockPremium + "," + l.costToUnlockWater + "," + l.rewardID + "," + l.rewardCount + "," + l.texturePath + "," + l.maxShots + "," + l.pointsForGold + "," + l.pointsForSilver + "," + l.pointsForBronze + "," + l.shieldTurnTime.ToString(CultureInfo.InvariantCulture) + "," + l.tries + "," + l.challengeGoldRewardID + "," + l.challengeGoldRewardCount + "," + l.challengeSilverRewardID + "," + l.challengeSilverRewardCount + "," + l.challengeBronzeRewardID + "," + l.challengeBronzeRewardCount + "," + l.triesLeft + "," + l.playedSeconds.ToString(CultureInfo.InvariantCulture) + "," + l.playedTotalSeconds.ToString(CultureInfo.InvariantCulture) + "," + l.scoreGoals + "," + l.scoreSaves + "," + l.scoreTrophies + "," + l.progresPercent.ToString(CultureInfo.InvariantCulture) + "," + l.group + "," + l.coolDownTimePoint + "," + l.isLockedByTime + "," + l.isLockedByPoints + "," + l.name;
 
         return editVal;
 
@@ -142,12 +143,12 @@ public static class GlobalHelper {
         } else {
 
             l.triesLeft = int.Parse(savedState[23]);
-            l.playedSeconds = float.Parse(savedState[24]);
-            l.playedTotalSeconds = float.Parse(savedState[25]);
+            l.playedSeconds = float.Parse(savedState[24], CultureInfo.InvariantCulture);
+            l.playedTotalSeconds = float.Parse(savedState[25], CultureInfo.InvariantCulture);
             l.scoreGoals = int.Parse(savedState[26]);
             l.scoreSaves = int.Parse(savedState[27]);
             l.scoreTrophies = int.Parse(savedState[28]);
-            l.progresPercent = float.Parse(savedState[29]);
+            l.progresPercent = float.Parse(savedState[29], CultureInfo.InvariantCulture);
             l.coolDownTimePoint = System.DateTime.Parse(savedState[31]);
             l.isLockedByTime = bool.Parse(savedState[32]);
             l.isLockedByPoints = bool.Parse(savedState[33]);
@@ -162,7 +163,7 @@ public static class GlobalHelper {
 
         string editVal = string.Empty;
 
-        editVal += b.GetID() + "," + b.nameID + "," + b.textID + "," + b.texturePath + "," + b.size + "," + b.speed + "," + b.fire + "," + b.rocket + "," + b.objTextureName;
+        editVal += b.GetID() + "," + b.nameID + "," + b.textID + "," + b.texturePath + "," + b.size.ToString(CultureInfo.InvariantCulture) + "," + b.speed.ToString(CultureInfo.InvariantCulture) + "," + b.fire + "," + b.rocket + "," + b.objTextureName;
 
         return editVal;
 
@@ -172,7 +173,7 @@ public static class GlobalHelper {
 
         string[] savedState = s.Split(',');
 
-        return new Ball(2, 1f, 0, 0) { ID = int.Parse(savedState[0]), nameID = int.Parse(savedState[1]), textID = int.Parse(savedState[2]), texturePath = savedState[3], size = float.Parse(savedState[4]), speed = float.Parse(savedState[5]), fire = int.Parse(savedState[6]), rocket = int.Parse(savedState[7]), objTextureName= savedState[8] };
+        return new Ball(2, 1f, 0, 0) { ID = int.Parse(savedState[0]), nameID = int.Parse(savedState[1]), textID = int.Parse(savedState[2]), texturePath = savedState[3], size = float.Parse(savedState[4], CultureInfo.InvariantCulture), speed = float.Parse(savedState[5], CultureInfo.InvariantCulture), fire = int.Parse(savedState[6]), rocket = int.Parse(savedState[7]), objTextureName= savedState[8] };
     }
 
 
@@ -274,12 +275,12 @@ public static class GlobalHelper {
             sex = int.Parse(savedState[3]),
             shirt = int.Parse(savedState[4]),
             hair = int.Parse(savedState[5]),
-            playerName = savedState[6]
+            playerName = string.Join(",", savedState, 6, savedState.Length - 7)
             
 
         };
 
-        string[] savedBallTypes = savedState[7].Split('/');
+        string[] savedBallTypes = savedState[savedState.Length - 1].Split('/');
         if (p.myBalls == null)
             p.myBalls = new Dictionary<BallType, int>();
 

@@ -52,7 +52,7 @@ public class KeeperControl : MonoBehaviour {
 			movePosition = 2;
 		}
 
-		if (pos.y >= 0.7f) {
+		if (pos.y >= 0.7f && pos.x >= 7f) {
 			//jumps right
 			movePosition = 3;
 		}

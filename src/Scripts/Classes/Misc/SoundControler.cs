@@ -64,8 +64,7 @@ public class SoundControler : MonoBehaviour {
     {
         if (clips.ContainsKey(soundName))
         {
-            if(withLoop)
-                clips[soundName].loop = true;
+            clips[soundName].loop = withLoop;
             clips[soundName].Play();
         }
     }
