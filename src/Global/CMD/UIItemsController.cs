@@ -496,7 +496,6 @@ public class UIItemsController:MonoBehaviour
 		Transform itemTransform = newItem.GetTransform();
 		Vector2 textureSize =new Vector2(itemTransform.renderer.material.mainTexture.width,itemTransform.renderer.material.mainTexture.height);
 		Vector2 textureScale = itemTransform.renderer.material.mainTextureScale;
-		Vector3 parentScale = new Vector3(1,1,1);
 		
 		switch(newItem.GetTextureStyle())
 		{		
@@ -517,7 +516,7 @@ public class UIItemsController:MonoBehaviour
 			}
 			scaleX = Mathf.Clamp(scaleX,-1,1);
 			scaleY = Mathf.Clamp(scaleY,-1,1);
-			textureScale = new Vector2(scaleX*parentScale.x,scaleY*parentScale.y);
+			textureScale = new Vector2(scaleX,scaleY);
 			itemTransform.renderer.material.mainTextureScale = textureScale;
 			break;	
 			
