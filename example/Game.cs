@@ -43,24 +43,24 @@ public class Game
 
 	public string Run(string commandLine)
 	{
-		string[] a = commandLine.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
-		if (a.Length == 0) return "";
-		string arg = a.Length > 1 ? a[1].Trim() : "";
-		float[] n = arg.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
+		string[] parts = commandLine.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0) return "";
+		string arg = parts.Length > 1 ? parts[1].Trim() : "";
+		float[] numbers = arg.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
 			.Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
-		switch (a[0])
+		switch (parts[0])
 		{
 			case "tap":
-				if (n.Length == 2 && !float.IsNaN(n[0]) && !float.IsNaN(n[1])) return Tap(n[0], n[1]);
+				if (numbers.Length == 2 && !float.IsNaN(numbers[0]) && !float.IsNaN(numbers[1])) return Tap(numbers[0], numbers[1]);
 				GameObject go = Live(arg, true);
 				if (go == null) return "no active object " + arg;
 				Vector3 p = ScreenPoint(go);
 				return Tap(p.x, p.y);
 			case "swipe":
-				if (n.Length != 4 || n.Any(float.IsNaN)) return "usage: swipe X1 Y1 X2 Y2";
-				Press(new Vector3(n[0], n[1], 0), true);
-				for (int i = 1; i <= 8; i++) Press(Vector3.Lerp(new Vector3(n[0], n[1], 0), new Vector3(n[2], n[3], 0), i / 8f), true);
-				Press(new Vector3(n[2], n[3], 0), false);
+				if (numbers.Length != 4 || numbers.Any(float.IsNaN)) return "usage: swipe X1 Y1 X2 Y2";
+				Press(new Vector3(numbers[0], numbers[1], 0), true);
+				for (int i = 1; i <= 8; i++) Press(Vector3.Lerp(new Vector3(numbers[0], numbers[1], 0), new Vector3(numbers[2], numbers[3], 0), i / 8f), true);
+				Press(new Vector3(numbers[2], numbers[3], 0), false);
 				Frames(AfterInput);
 				return "";
 			case "key":
@@ -76,8 +76,8 @@ public class Game
 				Frames(AfterInput);
 				return "";
 			case "wait":
-				if (n.Length != 1 || float.IsNaN(n[0])) return "usage: wait SECONDS";
-				Wait(n[0]);
+				if (numbers.Length != 1 || float.IsNaN(numbers[0])) return "usage: wait SECONDS";
+				Wait(numbers[0]);
 				return "";
 			case "hit":
 				GameObject target = Live(arg, true), ball = Live("Ball", false);
@@ -91,7 +91,7 @@ public class Game
 				Quit = true;
 				return "";
 		}
-		return "unknown command: " + a[0];
+		return "unknown command: " + parts[0];
 	}
 
 	public string Show()

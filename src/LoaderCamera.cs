@@ -4,8 +4,8 @@ using System.Collections;
 public class Loader : MonoBehaviour
 {
     #region Singleton
-    private const float loaderPosX = 2000;
-    private const float loaderPosY = 1000;
+    private const float loaderPosY = 2000;
+    private const float loaderPosZ = 1000;
 
     private static Loader _instance;
     public static Loader instance
@@ -53,8 +53,8 @@ public class Loader : MonoBehaviour
             LoaderCamera.depth = 99;
             LoaderCamera.clearFlags = CameraClearFlags.Depth;
             Vector3 pos = transform.localPosition;
-            pos.y = loaderPosX;
-            pos.z = loaderPosY;
+            pos.y = loaderPosY;
+            pos.z = loaderPosZ;
             transform.localPosition = pos;
         }
 
@@ -162,9 +162,9 @@ public class Loader : MonoBehaviour
 
     private IEnumerator ProperLoaderChange(bool hide = false, bool withFade = false, bool ballAnimation = false,bool forceBlack = false)
     {
-        bool f = false;
+        bool showBackground = false;
         if (forceBlack)
-            f = true;
+            showBackground = true;
         if (hide)
         {
             stopBall = true;
@@ -186,7 +186,7 @@ public class Loader : MonoBehaviour
         }
         else
         {
-            background.gameObject.SetActive(f);
+            background.gameObject.SetActive(showBackground);
             if (ballAnimation)
             {
                 ball.gameObject.SetActive(true);
@@ -252,15 +252,15 @@ public class Loader : MonoBehaviour
         stopBall = true;
         yield return new WaitForSeconds(0.5f);
         float t = 0;
-        Vector3 newPos = ball.transform.localScale;
-        Vector3 oldPos = ball.transform.localScale;
+        Vector3 newScale = ball.transform.localScale;
+        Vector3 oldScale = ball.transform.localScale;
         while (t < 1.0f)
         {
             t += Time.deltaTime;
-            newPos.x = GlobalHelper.CubicEaseOut(t, oldPos.x, -oldPos.x, 1);
-            newPos.y = GlobalHelper.CubicEaseOut(t, oldPos.y, -oldPos.y, 1);
-            newPos.z = GlobalHelper.CubicEaseOut(t, oldPos.z, -oldPos.z, 1);
-            ball.transform.localScale = newPos;
+            newScale.x = GlobalHelper.CubicEaseOut(t, oldScale.x, -oldScale.x, 1);
+            newScale.y = GlobalHelper.CubicEaseOut(t, oldScale.y, -oldScale.y, 1);
+            newScale.z = GlobalHelper.CubicEaseOut(t, oldScale.z, -oldScale.z, 1);
+            ball.transform.localScale = newScale;
             yield return null;
 
         }
@@ -271,15 +271,15 @@ public class Loader : MonoBehaviour
     {
 
         float t = 0;
-        Vector3 newPos = ball.transform.localScale;
-        Vector3 oldPos = ball.transform.localScale;
+        Vector3 newScale = ball.transform.localScale;
+        Vector3 oldScale = ball.transform.localScale;
         while (t < 1.0f)
         {
             t += Time.deltaTime;
-            newPos.x = GlobalHelper.CubicEaseOut(t, 0, oldPos.x, 1);
-            newPos.y = GlobalHelper.CubicEaseOut(t, 0, oldPos.y, 1);
-            newPos.z = GlobalHelper.CubicEaseOut(t, 0, oldPos.z, 1);
-            ball.transform.localScale = newPos;
+            newScale.x = GlobalHelper.CubicEaseOut(t, 0, oldScale.x, 1);
+            newScale.y = GlobalHelper.CubicEaseOut(t, 0, oldScale.y, 1);
+            newScale.z = GlobalHelper.CubicEaseOut(t, 0, oldScale.z, 1);
+            ball.transform.localScale = newScale;
             yield return null;
 
         }

@@ -444,7 +444,7 @@ public class MainMenuUI : UIControl
 		//tutorial
 
 		string tutorialButtonText = "Tutorial";
-		string highScoreButtonText = "Play";
+		string playButtonText = "Play";
 		string updateButtonText = "Update";
 		Vector2 buttontSize = mainMenuSizez;
 		buttontSize.x *= 0.25f;
@@ -591,7 +591,7 @@ public class MainMenuUI : UIControl
 		                                                   				ETextureStyle.none, 
 		                                                   				ELayuotChildren.none,
 		                                                   				null,
-		                                                   				new UITextItem (highScoreButtonText, 
+		                                                   				new UITextItem (playButtonText, 
 		                                                				4,
 		                                                				EFontStyle.ExoBold, 
 		                                                				EsnapType.middleLeft,

@@ -36,8 +36,8 @@ namespace UnityEngine
 			this.owner = owner;
 			this.routine = routine;
 			// An iterator method compiles to a class named "<Method>d__N".
-			string type = routine.GetType().Name;
-			methodName = type.StartsWith("<") && type.IndexOf('>') > 0 ? type.Substring(1, type.IndexOf('>') - 1) : type;
+			string typeName = routine.GetType().Name;
+			methodName = typeName.StartsWith("<") && typeName.IndexOf('>') > 0 ? typeName.Substring(1, typeName.IndexOf('>') - 1) : typeName;
 		}
 
 		// Runs to the first yield at once.

@@ -384,11 +384,11 @@ public class UIItemsController:MonoBehaviour
 		
 		if(asChild)
 		{			
-			Transform momoModdedParent = newItem.GetTransform().parent;
+			Transform moddedParent = newItem.GetTransform().parent;
 			newItem.GetTransform().parent = null;			
 			newPosition.z =  newItem.GetTransform().localPosition.z;
 			newItem.GetTransform().localPosition = newPosition;
-			newItem.GetTransform().parent = momoModdedParent;
+			newItem.GetTransform().parent = moddedParent;
 		}
 		else
 		{
@@ -484,7 +484,7 @@ public class UIItemsController:MonoBehaviour
 		Vector2 textureRepeat = new Vector2(1.0f,1.0f);
 		Vector2 textureOffset = new Vector2(0.0f,0.0f);
 		
-		Vector2 sizeString = new Vector2(1.0f,1.0f);
+		Vector2 tiling = new Vector2(1.0f,1.0f);
 		int imgHeigth = newItem.GetTransform().renderer.material.mainTexture.height;
 		int imgWidth = newItem.GetTransform().renderer.material.mainTexture.width;
 		
@@ -540,9 +540,9 @@ public class UIItemsController:MonoBehaviour
 			break;
 	
 		case ETextureStyle.tile:
-			sizeString.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
-			sizeString.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);	
-			newItem.GetTransform().renderer.material.mainTextureScale = sizeString;
+			tiling.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
+			tiling.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);	
+			newItem.GetTransform().renderer.material.mainTextureScale = tiling;
 			break;
 			
 		case ETextureStyle.tileToFitParent:
@@ -550,15 +550,15 @@ public class UIItemsController:MonoBehaviour
 			parentSize = GetUIItem(newItem.GetParentID()).GetSize();
 			
 			newItem.SetSize(new Vector2(parentSize.x,parentSize.y));
-			sizeString.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
-			sizeString.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);	
-			newItem.GetTransform().renderer.material.mainTextureScale = sizeString;
+			tiling.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
+			tiling.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);	
+			newItem.GetTransform().renderer.material.mainTextureScale = tiling;
 			break;
 		
 		case ETextureStyle.tileX:
-			sizeString.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
-			sizeString.y = 1.0f;
-			newItem.GetTransform().renderer.material.mainTextureScale = sizeString;
+			tiling.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
+			tiling.y = 1.0f;
+			newItem.GetTransform().renderer.material.mainTextureScale = tiling;
 			break;
 		
 		case ETextureStyle.streachToRatio:
@@ -592,9 +592,9 @@ public class UIItemsController:MonoBehaviour
 			Debug.Log("texture size:"+imgWidth+","+imgHeigth+", item size: "+newItem.GetSize()+" scales: "+scaleX+","+scaleY);
 			
 			float unitRatio = newItem.GetSize().x / imgWidth;
-			float widt = imgHeigth * unitRatio;
+			float scaledHeight = imgHeigth * unitRatio;
 			
-			float heightRatio = widt / newItem.GetSize().y;
+			float heightRatio = scaledHeight / newItem.GetSize().y;
 			
 			textureRepeat.y *= heightRatio;
 			
@@ -609,11 +609,11 @@ public class UIItemsController:MonoBehaviour
 			textureOffset.x += (1.0f/imgWidth) * (imgWidth - newItem.GetSize().x)/2;
 			textureOffset.y += (1.0f/imgHeigth) * (imgHeigth - newItem.GetSize().y)/2;
 			
-			sizeString.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
-			sizeString.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);
+			tiling.x = 1.0f+ (1.0f/ imgWidth)  * (newItem.GetSize().x-imgWidth);
+			tiling.y = 1.0f + (1.0f/imgHeigth) * (newItem.GetSize().y-imgHeigth);
 			
 			newItem.GetTransform().renderer.material.mainTextureOffset = textureOffset;
-			newItem.GetTransform().renderer.material.mainTextureScale = sizeString;
+			newItem.GetTransform().renderer.material.mainTextureScale = tiling;
 			break;
 		case ETextureStyle.streachToFitRatio:
 			imgWidth = newItem.GetTransform().renderer.material.mainTexture.width;
@@ -633,12 +633,12 @@ public class UIItemsController:MonoBehaviour
 				//scale down while maintaining aspect ratio
 				if(newItem.GetSize().x - imgWidth < newItem.GetSize().y - imgHeigth)
 				{
-					sizeString.x -= ((newItem.GetSize().y - imgHeigth)/imgHeigth)/10;
+					tiling.x -= ((newItem.GetSize().y - imgHeigth)/imgHeigth)/10;
 				}
 				else
 				{
 					// scale down
-					sizeString.y -= ((newItem.GetSize().x - imgWidth)/imgWidth)/10;
+					tiling.y -= ((newItem.GetSize().x - imgWidth)/imgWidth)/10;
 				}
 			}
 			else
@@ -646,17 +646,17 @@ public class UIItemsController:MonoBehaviour
 				//scale up while maintaining aspect ratio
 				if(newItem.GetSize().x > newItem.GetSize().y)
 				{
-					sizeString.y = 1.0f - ((newItem.GetSize().x - newItem.GetSize().y)*100/newItem.GetSize().x)/100;
-					textureOffset.y = -sizeString.y;
+					tiling.y = 1.0f - ((newItem.GetSize().x - newItem.GetSize().y)*100/newItem.GetSize().x)/100;
+					textureOffset.y = -tiling.y;
 				}
 				else
 				{
-					sizeString.x = 1.0f - ((newItem.GetSize().y - newItem.GetSize().x)*100/newItem.GetSize().y)/100;
-					textureOffset.x = -sizeString.x;
+					tiling.x = 1.0f - ((newItem.GetSize().y - newItem.GetSize().x)*100/newItem.GetSize().y)/100;
+					textureOffset.x = -tiling.x;
 				}
 			}
 			newItem.GetTransform().renderer.material.mainTextureOffset = textureOffset;
-			newItem.GetTransform().renderer.material.mainTextureScale = sizeString;
+			newItem.GetTransform().renderer.material.mainTextureScale = tiling;
 			break;		
 		}
 		

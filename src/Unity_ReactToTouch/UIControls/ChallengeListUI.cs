@@ -649,8 +649,8 @@ public class ChallengeListUI : UIControl
     {
         int categoryPointer = listofLevelsCategories[levelNumber];
         int levelCategoryPointer = levelPositionInCategory[levelNumber];
-        Texture2D trophyGoldTex = Resources.Load("Textures/UISystem/icons/icon_cup_black", typeof(Texture2D)) as Texture2D;
-        Texture2D trophyBlackTex = Resources.Load("Textures/UISystem/icons/icon_cup_gold", typeof(Texture2D)) as Texture2D;
+        Texture2D trophyBlackTex = Resources.Load("Textures/UISystem/icons/icon_cup_black", typeof(Texture2D)) as Texture2D;
+        Texture2D trophyGoldTex = Resources.Load("Textures/UISystem/icons/icon_cup_gold", typeof(Texture2D)) as Texture2D;
 
         switch (trophyNumber)
         {
@@ -658,25 +658,25 @@ public class ChallengeListUI : UIControl
 
 
             case 0:
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                break;
-
-            case 1:
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyBlackTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                break;
-            case 2:
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyBlackTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyBlackTex;
-                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyGoldTex;
-                break;
-            case 3:
                 categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyBlackTex;
                 categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyBlackTex;
                 categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyBlackTex;
+                break;
+
+            case 1:
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyGoldTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyBlackTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyBlackTex;
+                break;
+            case 2:
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyGoldTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyGoldTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyBlackTex;
+                break;
+            case 3:
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(0).GetTransform().renderer.material.mainTexture = trophyGoldTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(1).GetTransform().renderer.material.mainTexture = trophyGoldTex;
+                categoryItems[categoryPointer].GetSubItems()[levelCategoryPointer].GetTrophies(2).GetTransform().renderer.material.mainTexture = trophyGoldTex;
                 break;
             default:
                 break;

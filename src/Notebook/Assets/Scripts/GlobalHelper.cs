@@ -100,14 +100,14 @@ public static class GlobalHelper {
         return (value - min) / (max - min);
     }
 
-    public static Vector3 GetWorldScale(Transform _parentTRansform)
+    public static Vector3 GetWorldScale(Transform _transform)
     {
-        Vector3 _worldScale = _parentTRansform.localScale;
+        Vector3 _worldScale = _transform.localScale;
         Vector3 _parentScale = new Vector3(1, 1, 1);
 
-        if (_parentTRansform.parent != null)
+        if (_transform.parent != null)
         {
-            _parentScale = GetWorldScale(_parentTRansform.parent);
+            _parentScale = GetWorldScale(_transform.parent);
         }
 
         _worldScale.x *= _parentScale.x;

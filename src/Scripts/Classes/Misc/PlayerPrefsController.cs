@@ -86,13 +86,13 @@ public class PlayerPrefsController : MonoBehaviour {
                     break;
                 }
         }
-        string pos = PlayerPrefs.GetString("" + type + "" + ID, string.Empty);
-        if (pos == string.Empty)
+        string savedLevel = PlayerPrefs.GetString("" + type + "" + ID, string.Empty);
+        if (savedLevel == string.Empty)
         {
             Debug.LogWarning("level was not in player prefs! " + ID);
             return l;
         }
-        GlobalHelper.StringToLevel(ref l, pos);
+        GlobalHelper.StringToLevel(ref l, savedLevel);
         return l;
     }
 

@@ -50,10 +50,10 @@ public class SoundControler : MonoBehaviour {
 
     private void LoadAudioOnce() {
 
-        AudioClip[] hits = Resources.LoadAll<AudioClip>("Audio");
+        AudioClip[] loadedClips = Resources.LoadAll<AudioClip>("Audio");
 
 
-        foreach (AudioClip current in hits) {
+        foreach (AudioClip current in loadedClips) {
             AudioSource newGOAS = this.gameObject.AddComponent<AudioSource>();
             newGOAS.playOnAwake = false;
             newGOAS.clip = current;

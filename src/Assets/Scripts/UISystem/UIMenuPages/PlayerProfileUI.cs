@@ -793,8 +793,8 @@ public class PlayerProfileUI : UIControl
         Nationality[] ns = loader.GetComponent<Nationalities>().nationalities;
         for (int i = 0; i < ns.Length; i++)
         {
-            UIAction wa = new UIAction(EMainActionType.menuPlayerNationSwap, i, 0, string.Empty, 0, this.transform);
-            int da = UIItemsController.Instance.CreateUIItem(
+            UIAction flagAction = new UIAction(EMainActionType.menuPlayerNationSwap, i, 0, string.Empty, 0, this.transform);
+            int flagButton = UIItemsController.Instance.CreateUIItem(
                 new UIItem(
                     IDM,
                     string.Empty,
@@ -815,14 +815,14 @@ public class PlayerProfileUI : UIControl
                     ELayuotChildren.none,
                     null,
                     null,
-                    wa,
+                    flagAction,
                     null,
                     false,
                     ElistType.vertical,
                     false
                 )
             );
-            sclaeScript.CorectScale(UIItemsController.Instance.GetUIItem(da).GetTransform(), TempSclale.retainAspectRatioCropToCenter);
+            sclaeScript.CorectScale(UIItemsController.Instance.GetUIItem(flagButton).GetTransform(), TempSclale.retainAspectRatioCropToCenter);
 
             UIItemsController.Instance.CreateUIItem(
                 new UIItem(

@@ -193,7 +193,7 @@ public class ShopListUI : UIControl {
 		
 	public void CreateItemsPanels2() {  
 		IDM+=10;
-		int categoryNumber = 0;
+		int shopItemID = 0;
 		Vector2 size = screenSize;
 		size.y *= 0.1f;
 		size.x = size.y;
@@ -307,7 +307,7 @@ public class ShopListUI : UIControl {
 		                                                   sizeOpis, 
 		                                                   string.Empty,  
 		                                                   0, false, 
-		                                                   "UISystem/"+loader.gameDataHolder.GetShopItem(categoryNumber).GetLevelTextureAsString(), null,  
+		                                                   "UISystem/"+loader.gameDataHolder.GetShopItem(shopItemID).GetLevelTextureAsString(), null,  
 		                                                   ETextureStyle.v2_retainAspectRatioCropToCenter,  
 		                                                   ELayuotChildren.none,  
 		                                                   null,  
@@ -341,7 +341,7 @@ public class ShopListUI : UIControl {
 		                                                   ElistType.vertical,
 		                                                       false ) );
             
-            ShopItem currentShopItem = loader.gameDataHolder.GetShopItem(categoryNumber);
+            ShopItem currentShopItem = loader.gameDataHolder.GetShopItem(shopItemID);
 			string itemName = currentShopItem.GetName();
 			string itemOpis =  currentShopItem.GetDescription();
             if (currentShopItem.GetThisItemType() == ERewardType.vipCard) {
@@ -437,7 +437,7 @@ public class ShopListUI : UIControl {
 		                                                  					new Color32(),  
 		                                                  					new Rect(),  
 		                                         							ETextScaleType.scaleX), 
-	 	                                               new UIAction(EMainActionType.BuyShopItem, categoryNumber, (int)loader.gameDataHolder.GetShopItem(categoryNumber).GetThisItemType(), string.Empty, 0, null, string.Empty, -1, null), 
+	 	                                               new UIAction(EMainActionType.BuyShopItem, shopItemID, (int)loader.gameDataHolder.GetShopItem(shopItemID).GetThisItemType(), string.Empty, 0, null, string.Empty, -1, null), 
 	 	                                               null, 	          
 	 	                                               false, 
 	                                     				ElistType.vertical, 
@@ -521,7 +521,7 @@ public class ShopListUI : UIControl {
 		                                                   	ELayuotChildren.none,  
 		                                               		null,  
 		                                               		null,  
-		                                              new UIAction(EMainActionType.BuyShopItem, categoryNumber, (int)loader.gameDataHolder.GetShopItem(categoryNumber).GetThisItemType(), string.Empty, 0, null, string.Empty, -1, null), 
+		                                              new UIAction(EMainActionType.BuyShopItem, shopItemID, (int)loader.gameDataHolder.GetShopItem(shopItemID).GetThisItemType(), string.Empty, 0, null, string.Empty, -1, null), 
 		                                              null, 	          
 		                                              false, 
 	                                     				ElistType.vertical, 
@@ -583,7 +583,7 @@ public class ShopListUI : UIControl {
 			   size2.x -= lockImageSizeM.x;
 
 
-			string number = loader.gameDataHolder.GetShopItem(categoryNumber).GetPrice()+"x";
+			string number = loader.gameDataHolder.GetShopItem(shopItemID).GetPrice()+"x";
 			  UIItemsController.Instance.CreateUIItem(new UIItem(IDM+11, 
 		                                                   string.Empty, 
 		                                                   	IDM+8,
@@ -638,7 +638,7 @@ public class ShopListUI : UIControl {
 	                                     				false)); 
 
 			shopItemNr++;
-			categoryNumber++;
+			shopItemID++;
 			IDM+=13;			
 			
 		}
