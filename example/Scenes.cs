@@ -200,7 +200,7 @@ public static class Scenes
 		GameObject bar = Obj("TabBar", menu, 0, -580);
 		PositionEvenly even = bar.AddComponent<PositionEvenly>();
 		GameObject[] tabTargets = { home, play, shop, profile };
-		even.buttons = tabTargets.Select(t => (Transform)Button<ListButton>("Tab" + t.name, bar, 0, 0, t, 0, t == play).transform).ToArray();
+		even.buttons = tabTargets.Select(t => Button<ListButton>("Tab" + t.name, bar, 0, 0, t, 0, t == play).transform).ToArray();
 		even.marginLeft = even.marginRight = 20;
 	}
 

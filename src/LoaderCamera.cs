@@ -75,7 +75,7 @@ public class Loader : MonoBehaviour
 
     Transform MakeBackGround()
     {
-        GameObject t = GameObject.FindWithTag("loaderBackground") as GameObject;
+        GameObject t = GameObject.FindWithTag("loaderBackground");
         t.transform.name = "LoaderBackGround";
         t.transform.parent = transform;
         t.transform.localPosition = new Vector3(0, 0, 1);

@@ -59,7 +59,7 @@ public class MainMenuController : MonoBehaviour {
 					
 					for(int i=0; i<hits.Length; i++)
 					{
-						IClickable cl = hits[i].collider.GetComponent<AbstractButton>() as IClickable;
+						IClickable cl = hits[i].collider.GetComponent<AbstractButton>();
 						if(cl != null)
 						{
 							cl.OnClick();

@@ -62,7 +62,7 @@ public class BallBallsMenu : MonoBehaviour
 
         //1
         bM0                          = UIItemsController.Instance.CreateUIItem(new UIItem(ItemID, itemName , panelID, canBeManual, manualID,
-                                       (EsnapType)horizontalSnap, (EsnapType)verticalSnap, pos, posType , offset, textureSize, (int)activation, lockButton, buttonTexturePath, null, (ETextureStyle)canvasC, (ELayuotChildren)layout, null, null,
+                                       (EsnapType)horizontalSnap, (EsnapType)verticalSnap, pos, posType , offset, textureSize, activation, lockButton, buttonTexturePath, null, (ETextureStyle)canvasC, (ELayuotChildren)layout, null, null,
                                        new UIAction(EMainActionType.openBallMenu, 0, 0, string.Empty, 0, this.transform), null, false, ElistType.vertical, true));
         UIItemsController.Instance.uiItemsDict[bM0].GetTransform().gameObject.SetActive(true);
 

@@ -73,8 +73,7 @@ public class GameTrigger : MonoBehaviour
 
                     collision.collider.gameObject.transform.rigidbody.velocity = newV;
 
-                    Vector3 newVBoxV = new Vector3(0f, 2f,0); ;
-                    this.transform.rigidbody.velocity = newVBoxV;     // push up box
+                    this.transform.rigidbody.velocity = new Vector3(0f, 2f,0);     // push up box
                 }
                 
                 if(type == Type.BoxSmall || type == Type.BoxMedium || type == Type.BoxBig )

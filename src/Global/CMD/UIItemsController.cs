@@ -152,7 +152,7 @@ public class UIItemsController:MonoBehaviour
 		{
 		
 			Destroy(newItem.GetTransform().renderer);
-			MeshFilter mf = (MeshFilter)newItem.GetTransform().GetComponent<MeshFilter>();
+			MeshFilter mf = newItem.GetTransform().GetComponent<MeshFilter>();
 			Destroy(mf);
 		}
 		return newItem.GetID();

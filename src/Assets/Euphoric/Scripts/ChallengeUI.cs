@@ -389,7 +389,7 @@ public class ChallengeUI:MonoBehaviour
 	float[] GetPositions (float zeroXpos, float objectSize, int objects,float containerSize)
 	{
 		float[] _posSizes=new float[objects];
-		float _zeroOffset=(float)(containerSize/2);
+		float _zeroOffset=containerSize/2;
 		for (int i=0; i<objects; i++) {
 			_posSizes[i]=zeroXpos+_zeroOffset-(objectSize*objects/2)+(i*objectSize);
 		}

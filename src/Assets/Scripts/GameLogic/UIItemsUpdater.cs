@@ -149,7 +149,6 @@ public class UIItemsUpdater : MonoBehaviour
 	{
 		Debug.Log("Starting updating buttons(locks)");
 		
-		int globalScore = mainLoader.playerDataHolder.globalScore;		
 		foreach (Level l in mainLoader.gameDataHolder.challengeLevels.Values)
 		{
 			if(l.scoreTrophies == 1)UIItemsController.Instance.uiItemsDict[l.trophyItemID].GetTransform().renderer.material.mainTexture = Resources.Load("Textures/UISystem/cups/cup_challenge_bronze",typeof(Texture2D)) as Texture2D;

@@ -197,7 +197,7 @@ public class XMLController : MonoBehaviour
 				if(xX.Attributes["price"] != null){shopItem.SetPrice(int.Parse(xX.Attributes["price"].Value));}
 				if(xX.Attributes["quantity"] != null){shopItem.quantity = int.Parse(xX.Attributes["quantity"].Value);}
 			
-				if(xX.Attributes["purchaseID"] != null){shopItem.shopIdString = xX.Attributes["purchaseID"].Value.ToString();}
+				if(xX.Attributes["purchaseID"] != null){shopItem.shopIdString = xX.Attributes["purchaseID"].Value;}
 				
 				dictShopItems[shopItem.GetID()] = shopItem;
 			}

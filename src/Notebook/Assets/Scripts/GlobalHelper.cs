@@ -91,8 +91,7 @@ public static class GlobalHelper {
     public static string ConvertFlotToTime(float time) {
 
         System.TimeSpan t = System.TimeSpan.FromSeconds(time);
-        string answer = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
-        return answer;
+        return string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
     }
 
 
@@ -367,8 +366,7 @@ public static class GlobalHelper {
 
    
     static public Vector3 GetMiddleVector(Vector3 first, Vector3 second, bool visualize = false, float scl = 1) {
-        Vector3 inBetween = first + 0.5f * (second - first);
-        return inBetween;
+        return first + 0.5f * (second - first);
     }
 
     #endregion

@@ -26,9 +26,7 @@ public class ShopControl : MonoBehaviour {
 
     private bool CheckResources(EItemType resourceNeeded, int neededCount)
     {
-        bool b = false;
-
-        return b;
+        return false;
     }
 
 

@@ -937,8 +937,7 @@ public class PlayerProfileUI : UIControl
 
         pos.z -= 100;
         playerModel = Instantiate(playerPrefabs[sex], pos, Quaternion.identity) as Transform;
-        Quaternion q = Quaternion.LookRotation(Vector3.back, Vector3.up);
-        playerModel.rotation = q;
+        playerModel.rotation = Quaternion.LookRotation(Vector3.back, Vector3.up);
         Renderer playerModelMesh = null;
         playerModel.gameObject.layer = LayerMask.NameToLayer("panels");
         foreach (Transform child in playerModel.transform)
