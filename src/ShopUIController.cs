@@ -36,19 +36,19 @@ public class ShopUIController : MonoBehaviour {
 		
 		//create items for every page...
 		//free items first!
-		Vector3 newItemPos = shopPages[0].transform.position;
-		int g = 0;
+		Vector3 newItemPos = shopPages[SHOP_GROUP_FREE].transform.position;
+		int g = SHOP_GROUP_FREE;
 		go = Instantiate(freeItemTapjoyPrefab, newItemPos, Quaternion.identity) as GameObject;
 		go.GetComponent<ShopItemUI>().SetupItem(GameDataHolder.instance.tapjoySettings);
-		go.transform.parent = shopPages[0].transform;
-		shopPages[0].GetComponent<PaneSwipeNew>().panes.Add(go.transform);
+		go.transform.parent = shopPages[SHOP_GROUP_FREE].transform;
+		shopPages[SHOP_GROUP_FREE].GetComponent<PaneSwipeNew>().panes.Add(go.transform);
 		newItemPos.x += itemXOffset;
 		go = Instantiate(freeItemAdColonyPrefab, newItemPos, Quaternion.identity) as GameObject;
 		go.GetComponent<ShopItemUI>().SetupItem(GameDataHolder.instance.adColonySettings);
-		go.transform.parent = shopPages[0].transform;
-		shopPages[0].GetComponent<PaneSwipeNew>().panes.Add(go.transform);
+		go.transform.parent = shopPages[SHOP_GROUP_FREE].transform;
+		shopPages[SHOP_GROUP_FREE].GetComponent<PaneSwipeNew>().panes.Add(go.transform);
 		//end of free items.
-		newItemPos = shopPages[0].transform.position;
+		newItemPos = shopPages[SHOP_GROUP_FREE].transform.position;
 		g++;
 
 		for(int i=0; i<GameDataHolder.instance.shopItems.Count; i++)

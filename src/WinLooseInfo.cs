@@ -34,7 +34,7 @@ public class WinLooseInfo : MonoBehaviour {
 		{
 			winlooseText.text = "You Won !";
 			
-			int[] rewardsMax = new int[10];
+			int[] rewardsMax = new int[(int)ERewardType.REWARD_TYPES_COUNT];
 			if(res.rewardGoldNum > 0)
 			{
 				rewardsMax[(int)res.rewardGoldType] = res.rewardGoldNum;

@@ -16,7 +16,7 @@ public class TextureHelper : MonoBehaviour
 
     public static Texture GetBallTexture(BallType ball)
     {
-        if((int)ball == 0)
+        if(ball == BallType.Basic)
         {
             return _instance.ballTextures[0];
         }
@@ -26,7 +26,7 @@ public class TextureHelper : MonoBehaviour
 
     public static Texture GetBallIcon(BallType bT)
     {
-        if ((int)bT == 0)
+        if (bT == BallType.Basic)
         {
             return _instance.ballIcons[0];
         }

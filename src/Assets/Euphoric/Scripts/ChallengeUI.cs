@@ -230,16 +230,16 @@ public class ChallengeUI:MonoBehaviour
 				rewardsCont[2][2].GetText().GetTextMesh().text=""+control.thisLevel.challengeGoldRewardCount;
 			}
 			//change textures on balls..
-			if ((int)control.thisLevel.challengeBronzeRewardID>2) {
-				rewardsCont[0][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[(int)control.thisLevel.challengeBronzeRewardID-3].texturePath,typeof(Texture2D)) as Texture2D;
+			if (control.thisLevel.challengeBronzeRewardID>ERewardType.vipCard) {
+				rewardsCont[0][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[control.thisLevel.challengeBronzeRewardID-ERewardType.BonusBall].texturePath,typeof(Texture2D)) as Texture2D;
 				rewardsCont[0][2].GetText().GetTextMesh().text=""+control.thisLevel.challengeBronzeRewardCount;
 			}
-			if ((int)control.thisLevel.challengeSilverRewardID>2) {
-				rewardsCont[1][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[(int)control.thisLevel.challengeSilverRewardID-3].texturePath,typeof(Texture2D)) as Texture2D;
+			if (control.thisLevel.challengeSilverRewardID>ERewardType.vipCard) {
+				rewardsCont[1][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[control.thisLevel.challengeSilverRewardID-ERewardType.BonusBall].texturePath,typeof(Texture2D)) as Texture2D;
 				rewardsCont[1][2].GetText().GetTextMesh().text=""+control.thisLevel.challengeSilverRewardCount;
 			}
-			if ((int)control.thisLevel.challengeGoldRewardID>2) {
-				rewardsCont[2][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[(int)control.thisLevel.challengeGoldRewardID-3].texturePath,typeof(Texture2D)) as Texture2D;
+			if (control.thisLevel.challengeGoldRewardID>ERewardType.vipCard) {
+				rewardsCont[2][1].GetTransform().renderer.material.mainTexture=Resources.Load("Textures/UISystem/"+control.mainLoader.gameDataHolder.allBalls[control.thisLevel.challengeGoldRewardID-ERewardType.BonusBall].texturePath,typeof(Texture2D)) as Texture2D;
 				rewardsCont[2][2].GetText().GetTextMesh().text=""+control.thisLevel.challengeGoldRewardCount;
 			}
 		}
