@@ -13,7 +13,7 @@ public class GameTrigger : MonoBehaviour
 
     public  bool      isActivated  = true;
 
-    public static event EventHandler MouseOver;
+    public static event EventHandler BallHit;
 
     private HashSet<int>  shieldsShootDown          = new HashSet<int>() ;
 
@@ -40,22 +40,22 @@ public class GameTrigger : MonoBehaviour
     
     void OnTriggerEnter(Collider collider)
     {
-        if(MouseOver != null)
+        if(BallHit != null)
         {
             if(collider.gameObject.name == "Ball" && isActivated == true)
             {
-                MouseOver(blocker);
+                BallHit(blocker);
             }
         }
     }
     
     void OnCollisionEnter(Collision collision)
     {
-        if(MouseOver != null)
+        if(BallHit != null)
         {
             if(collision.collider.gameObject.name == "Ball" && isActivated == true)
             {
-                MouseOver(blocker);
+                BallHit(blocker);
                 
                 if(type == Type.Trash || type == Type.GateBack)
                 {

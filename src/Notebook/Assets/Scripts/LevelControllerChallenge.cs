@@ -47,7 +47,7 @@ public class LevelControllerChallenge : LevelController {
 		topBar = UIItemsController.Instance.GetUIItem(challengeUI.mainUIHolderID).GetTransform();
 		ShotsHelper.UpdateShotsLeft(shotsLeft);
 
-		GameTrigger.MouseOver += OnHit;
+		GameTrigger.BallHit += OnHit;
 
 		SwipeCatcher.inputEnabled = true;
 		PauseButton.pauseEnabled = true;
@@ -141,7 +141,7 @@ public class LevelControllerChallenge : LevelController {
 	}
 
 	void EndLevel() {
-		GameTrigger.MouseOver -= OnHit;
+		GameTrigger.BallHit -= OnHit;
 		SwipeCatcher.inputEnabled = false;
 		PauseButton.pauseEnabled = false;
 
@@ -209,7 +209,7 @@ public class LevelControllerChallenge : LevelController {
 	}
 
 	void OnDestroy() {
-		GameTrigger.MouseOver -= OnHit;
+		GameTrigger.BallHit -= OnHit;
 		if (topBar != null) {
 			Destroy(topBar.gameObject);
 		}
